@@ -1,0 +1,6 @@
+namespace GooglePlayGames.BasicApi {
+	/// <summary>
+	/// Called with the invitation and whether to accept it automatically.
+	/// </summary>
+	public delegate void InvitationReceivedDelegate (Multiplayer.Invitation invitation, bool shouldAutoAccept);
+}
