@@ -1,5 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween;
 
 /// <summary>
 /// One boss piece: pulses between its start and a point further out from the centre, and once fired

@@ -64,10 +64,6 @@ public class Health : MonoBehaviour {
 		destroyedByPlayer = false;
 	}
 	
-	/// <summary>
-	/// Exit events also call the enter handler, so one contact can deal damage both when it starts
-	/// and when it ends.
-	/// </summary>
 	void OnCollisionEnter2D(Collision2D collider){
 		if(collider != null && collider.transform != null){
 			OnTriggerOrCollider(collider.transform);
@@ -82,13 +78,13 @@ public class Health : MonoBehaviour {
 	
 	void OnCollisionExit2D(Collision2D collider){
 		if(collider != null && collider.transform != null){
-			OnTriggerOrCollider(collider.transform);
+			OnTriggerOrColliderExit(collider.transform);
 		}
 	}
 
 	void OnTriggerExit2D(Collider2D other){
 		if(other != null && other.transform != null){
-			OnTriggerOrCollider(other.transform);
+			OnTriggerOrColliderExit(other.transform);
 		}
 	}
 	

@@ -62,6 +62,9 @@ public class JunkRadarNotification : MonoBehaviour {
         if(targetInstantiated != null) {
             targetInstantiated.SetActive(false);
         }
+        if(gameController != null) {
+            gameController.GetComponent<PowerUpController>().RemoveFromJunkRadarList(gameObject);
+        }
     }
 
     /// <summary>

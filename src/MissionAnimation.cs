@@ -46,8 +46,8 @@ public class MissionAnimation : MonoBehaviour {
 
         this.starIndex = 0;
 
-        // The counter is shown against a fixed 101.
-        starCount.text = GameSaveManager.instance.GetStar() + "/" + 101;
+        // The counter is shown against the 105 stars the mission lists hold.
+        starCount.text = GameSaveManager.instance.GetStar() + "/" + 105;
 
         for (int i = 0; i < this.Mission.Length; i++)
         {
@@ -108,7 +108,7 @@ public class MissionAnimation : MonoBehaviour {
                     // step.
                     GameSaveManager.instance.AddStar(1);
 
-                    this.starCount.text = GameSaveManager.instance.GetStar() + "/" + 101;
+                    this.starCount.text = GameSaveManager.instance.GetStar() + "/" + 105;
 
                     this.Mission[0] = false;
 
@@ -130,7 +130,7 @@ public class MissionAnimation : MonoBehaviour {
                     
                     // From 0.4 s the counter shows the star early, one ahead of the saved value,
                     // until AddStar catches up.
-                    starCount.text = GameSaveManager.instance.GetStar() + 1 + "/" + 101;
+                    starCount.text = GameSaveManager.instance.GetStar() + 1 + "/" + 105;
                 }
             }
 
@@ -144,7 +144,7 @@ public class MissionAnimation : MonoBehaviour {
                 {
                     GameSaveManager.instance.AddStar(1);
 
-                    this.starCount.text = GameSaveManager.instance.GetStar() + "/" + 101;
+                    this.starCount.text = GameSaveManager.instance.GetStar() + "/" + 105;
 
                     time = 0;
 
@@ -170,7 +170,7 @@ public class MissionAnimation : MonoBehaviour {
                         this.starLock = true;
                     }
 
-                    starCount.text = GameSaveManager.instance.GetStar() + 1 + "/" + 101;
+                    starCount.text = GameSaveManager.instance.GetStar() + 1 + "/" + 105;
                 }
             }
 
@@ -184,7 +184,7 @@ public class MissionAnimation : MonoBehaviour {
                 {
                     GameSaveManager.instance.AddStar(1);
 
-                    this.starCount.text = GameSaveManager.instance.GetStar() + "/" + 101;
+                    this.starCount.text = GameSaveManager.instance.GetStar() + "/" + 105;
 
                     time = 0;
 
@@ -208,7 +208,7 @@ public class MissionAnimation : MonoBehaviour {
                         this.starLock = true;
                     }
 
-                    starCount.text = GameSaveManager.instance.GetStar() + 1 + "/" + 101;
+                    starCount.text = GameSaveManager.instance.GetStar() + 1 + "/" + 105;
                 }
             }
 

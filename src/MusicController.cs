@@ -9,6 +9,8 @@ public class MusicController : MonoBehaviour
 {
 	private bool gameMusicCalled = false;
 
+	private bool muffled = false;
+
 	public bool mute = false;
 
 	public bool playMusic = true;
@@ -70,12 +72,12 @@ public class MusicController : MonoBehaviour
 	private void Update ()
 	{
         // Runs every frame, so any volume set elsewhere is overwritten on the next frame unless it
-        // equals chosenVolume * percentVolume.
+        // equals chosenVolume * percentVolume or the music is muffled.
         if (!playMusic)
         {
             audio.volume = 0f;
         }
-        else if (audio.volume != chosenVolume * percentVolume)
+        else if (!muffled && audio.volume != chosenVolume * percentVolume)
         {
             audio.volume = chosenVolume * percentVolume;
         }
@@ -159,6 +161,7 @@ public class MusicController : MonoBehaviour
 
 	public void MuffleMusic (bool muffle)
 	{
+		muffled = muffle;
 		if (muffle) {
 			if (playMusic)
 				audio.volume = chosenVolume * .4f;

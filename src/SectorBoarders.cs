@@ -65,7 +65,7 @@ public class SectorBoarders : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (player != null && MenuController.instance.currentState == MenuController.States.Gameplay) {
+		if (player != null && MenuController.instance.currentState == MenuController.MenuState.GamePlay) {
 			var distance = Vector2.Distance (player.transform.position, this.transform.position);
 
 			// Sector 1 covers 0..sectorSize; at distance 250 with size 100 this is sector 3.

@@ -71,7 +71,7 @@ public class ShipController : MonoBehaviour
 		transform.position = new Vector2(7.5f, 7.5f);
 	}
 
-	void OnEnabled()
+	void OnEnable()
 	{
 		armorController.StartGame();
 	}

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game as the program does, on a fresh save file in a temporary place and a fixed seed.
+/// </summary>
+public static class TestGame
+{
+	static bool registered;
+
+	public static string PrefsPath { get; private set; }
+
+	/// <summary>Fresh engine and save, Splash loaded: nothing run yet.</summary>
+	public static void Start()
+	{
+		if (!registered)
+		{
+			GameScenes.Register();
+			registered = true;
+		}
+		PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		Environment.SetEnvironmentVariable("GAME_PREFS", PrefsPath);
+		Host.Reset();
+		UnityEngine.Random.seed = 7;
+		Host.LoadScene("Splash");
+	}
+
+	/// <summary>Restarts the program on the same save file.</summary>
+	public static void Restart()
+	{
+		Host.Reset();
+		Host.LoadScene("Splash");
+	}
+
+	/// <summary>Skips the splash and runs until the loading screen has gone and the main menu shows.</summary>
+	public static void ToMainMenu()
+	{
+		Host.RunFrames(1);
+		Host.Click("SplashScreen");
+		Host.RunSeconds(8);
+	}
+
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
+	public static string Text(string name)
+	{
+		return GameObject.Find(name).GetComponent<TextMesh>().text;
+	}
+}
