@@ -35,7 +35,7 @@ public class HUD : MonoBehaviour {
 	public GameObject gameController;
 	public Transform player;
 	private string scoreSuffix = "M";
-	private string sectorPrefix = "Sector: X";
+	private string sectorPrefix = "Sector: ";
 	public enum HealthBarTint {normal, warning};
 	
 	private TextMesh currencyAmount;

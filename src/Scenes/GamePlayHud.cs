@@ -25,8 +25,6 @@ public static class GamePlayHud
 		HUD hud = hudObject.AddComponent<HUD>();
 		hud.mainCamera = camera;
 		hud.gameController = gameController;
-		hud.player = player.transform;
-		hud.spawnPool = gameController.GetComponent<SpawnPool>();
 
 		hud.currencyCounter = GameScenes.Make("CurrencyCounter", hudObject, 0, height);
 		hud.MoneyIcon = GameScenes.Picture("MoneyIcon", hud.currencyCounter, 0.7f, -0.7f).transform;
@@ -35,7 +33,6 @@ public static class GamePlayHud
 		hud.sectorCounterText = GameScenes.Text("SectorText", hud.sectorCounter, -3, -0.7f, "").gameObject;
 		hud.SectorPosition = GameScenes.Make("SectorPosition", hud.sectorCounter, -1, -0.7f).transform;
 		hud.distanceCounter = GameScenes.Text("Distance", hudObject, width / 2, height - 0.7f, "0M").gameObject;
-		hud.pauseTopCorner = GameScenes.Make("PauseTopCorner", hudObject, width, height).transform;
 
 		hud.healthBarSprite = GameScenes.Picture("HealthBar", hudObject, 1, 1);
 		hud.healthBar = hud.healthBarSprite.transform;

@@ -42,7 +42,8 @@ public static class GamePlayScene
 		audioCenter.AddComponent<SFXHUDController>();
 		audioCenter.AddComponent<PlayerSFXController>();
 
-		// ---- GameController (MenuController comes with the HUD, after it) ----
+		// ---- GameController, at the ship's start: Stats measures the distance and SectorBoarders
+		// the sector rings from here. Its MenuController comes with the HUD, after it. ----
 		GameObject gameController = GameScenes.Make("GameController", null, 7.5f, 7.5f);
 		GameObject player = GameScenes.Make("Player", null, 7.5f, 7.5f);
 		cameraController.cameraTarget = player;
@@ -65,13 +66,9 @@ public static class GamePlayScene
 		gameController.AddComponent<MenuMouseController>();
 		DaBomb daBomb = gameController.AddComponent<DaBomb>();
 		daBomb.spawnPool = spawnPool;
-		daBomb.bombForce = 500;
-		powerUpController.powerUpFound = gameController.AddComponent<PowerUpFound>();
 
 		// ---- Player ----
-		BuildPlayer(player, gameController, spawnPool, powerUpController);
-		daBomb.bombSpawn = player.GetComponent<ShipController>().shipFront;
-		daBomb.turrets = player.GetComponent<ShipController>().turret;
+		BuildPlayer(player, spawnPool, powerUpController);
 
 		powerUpController.player = player;
 		powerUpController.shipControllerScript = player.GetComponent<ShipController>();
@@ -79,16 +76,9 @@ public static class GamePlayScene
 		powerUpController.stats = stats;
 		powerUpController.powerUpTimer = 20;
 		powerUpController.maxUtilityTIme = 6;
-		powerUpController.decreaseOfHealth = 10;
-		powerUpController.lighterStartSFX = Host.NewClip("LighterStart", 0.5f);
-		powerUpController.lighterEndSFX = Host.NewClip("LighterEnd", 0.5f);
-		powerUpController.currentStartSFX = Host.NewClip("UtilityStart", 0.5f);
-		powerUpController.currentEndSFX = Host.NewClip("UtilityEnd", 0.5f);
 		powerUpController.radarSFX = Host.NewClip("Radar", 1f);
-		powerUpController.thrustStartSFX = Host.NewClip("ThrustStart", 0.5f);
 		powerUpController.thrustLoopSFX = Host.NewClip("ThrustLoop", 1f);
 		powerUpController.magSFX = Host.NewClip("Magnet", 1f);
-		powerUpController.stealthModeSFX = Host.NewClip("Stealth", 1f);
 
 		// ---- HUD, pause, death and mission panels, notifiers, fade; then the MenuController ----
 		MenuController menuController = GamePlayHud.Build(camera, gameController, player);
@@ -107,7 +97,7 @@ public static class GamePlayScene
 	/// The ship: hull layers for each armor stage and skin, armor plates, the turret with one model
 	/// per upgrade stage, the wrecking balls, the rammer and the pieces that fly off when damaged.
 	/// </summary>
-	static void BuildPlayer(GameObject player, GameObject gameController, SpawnPool spawnPool, PowerUpController powerUpController)
+	static void BuildPlayer(GameObject player, SpawnPool spawnPool, PowerUpController powerUpController)
 	{
 		player.tag = "Player";
 		player.layer = LayerMask.NameToLayer("Player");
@@ -123,19 +113,14 @@ public static class GamePlayScene
 		ArmorUpgradeController armor = player.AddComponent<ArmorUpgradeController>();
 		ShipTextureController texture = player.AddComponent<ShipTextureController>();
 
-		ship.gameController = gameController;
 		ship.powerUpController = powerUpController;
 		ship.armorController = armor;
 		ship.shipFront = GameScenes.Make("ShipFront", player, 0, 1);
 		ship.thruster = GameScenes.Make("Thruster", player, 0, -1);
 		ship.turrentCenter = GameScenes.Make("TurretCenter", player, 0, 0);
-		ship.turretPosition = ship.turrentCenter.transform;
 		ship.maxSpeed = 12;
 		ship.acceleration = 75;
 		ship.thrustAccleration = 20;
-		ship.bulletForce = 1000;
-		ship.fireRate = 0.15f;
-		ship.defaultFireSFX = Host.NewClip("Fire", 0.2f);
 		ship.lighterStartSFX = Host.NewClip("LighterStart", 0.5f);
 		ship.lighterEndSFX = Host.NewClip("LighterEnd", 0.5f);
 
@@ -165,17 +150,12 @@ public static class GamePlayScene
 			foreach (SpriteRenderer part in new SpriteRenderer[] { texture.bottomSprites[i], texture.middleBottomSprites[i], texture.middleTopSprites[i], texture.topShipSprites[i] })
 				part.gameObject.AddComponent<OnDisableParticle>();
 		}
-		ship.shipRenderer = new SpriteRenderer[] { texture.bottomSprites[0], texture.middleBottomSprites[0], texture.middleTopSprites[0], texture.topShipSprites[0] };
 
 		armor.totalHealthIncrease = new int[] { 100, 125, 150, 175, 200 };
-		ship.armorOne = GameScenes.Picture("ArmorOne", player, 0, -0.6f);
-		ship.armorTwo = GameScenes.Picture("ArmorTwo", player, 0, -0.2f);
-		ship.armorThree = GameScenes.Picture("ArmorThree", player, 0, 0.2f);
-		ship.armorFour = GameScenes.Picture("ArmorFour", player, 0, 0.6f);
-		armor.armorOne = ship.armorOne.gameObject;
-		armor.armorTwo = ship.armorTwo.gameObject;
-		armor.armorThree = ship.armorThree.gameObject;
-		armor.armorFour = ship.armorFour.gameObject;
+		armor.armorOne = GameScenes.Picture("ArmorOne", player, 0, -0.6f).gameObject;
+		armor.armorTwo = GameScenes.Picture("ArmorTwo", player, 0, -0.2f).gameObject;
+		armor.armorThree = GameScenes.Picture("ArmorThree", player, 0, 0.2f).gameObject;
+		armor.armorFour = GameScenes.Picture("ArmorFour", player, 0, 0.6f).gameObject;
 		armor.armorOne.SetActive(false);
 		armor.armorTwo.SetActive(false);
 		armor.armorThree.SetActive(false);
@@ -187,8 +167,6 @@ public static class GamePlayScene
 		ShipExplosions explosions = explosionObject.AddComponent<ShipExplosions>();
 		explosions.shipCenter = ship.turrentCenter;
 		explosions.parent = player;
-		explosions.forwardSpeed = 1;
-		explosions.distance = 1;
 		explosions._75PercentObjects = new GameObject[] { GameScenes.Picture("ShipPiece75", explosionObject, 0.4f, 0.4f).gameObject };
 		explosions._50PercentObjects = new GameObject[] { GameScenes.Picture("ShipPiece50", explosionObject, -0.4f, 0.2f).gameObject };
 		explosions._25PercentObjects = new GameObject[] { GameScenes.Picture("ShipPiece25", explosionObject, 0.3f, -0.5f).gameObject };
@@ -209,13 +187,13 @@ public static class GamePlayScene
 		TurretController turretController = turret.AddComponent<TurretController>();
 		ship.turretController = turretController;
 		turretController.powerUpController = powerUpController;
-		ship.turretBarrelSprites = new List<SpriteRenderer>();
+		texture.turretBarrelSprites = new List<SpriteRenderer>();
 		AudioClip fire = Host.NewClip("TurretFire", 0.2f);
 
 		// Default turret.
 		GameObject defaultTurret = TurretModel("DefaultTurret", turret, fire);
 		DefaultTurretController defaultController = defaultTurret.AddComponent<DefaultTurretController>();
-		defaultController.mainBarrel = Barrel("DefaultBarrel", defaultTurret, ship);
+		defaultController.mainBarrel = Barrel("DefaultBarrel", defaultTurret, texture);
 		defaultController.bulletSpawn = GameScenes.Make("DefaultBulletSpawn", defaultTurret, 0, 1);
 		defaultController.spawnPool = spawnPool;
 		defaultController.powerUpController = powerUpController;
@@ -225,23 +203,21 @@ public static class GamePlayScene
 		defaultController.bulletForce = 1000;
 		turretController.defaultTurret = defaultTurret;
 		turretController.defaultTurretController = defaultController;
-		ship.turretRendererDefault = defaultTurret.GetComponent<SpriteRenderer>();
-		texture.turretRendererDefault = ship.turretRendererDefault;
+		texture.turretRendererDefault = defaultTurret.GetComponent<SpriteRenderer>();
 		SpriteController skin = defaultTurret.AddComponent<SpriteController>();
 		skin.regular = new Sprite();
 		skin.starWars = new Sprite();
-		skin.currentSprite = ship.turretRendererDefault;
+		skin.currentSprite = texture.turretRendererDefault;
 		skin.currentBarrels = new SpriteRenderer[] { defaultController.mainBarrel.GetComponent<SpriteRenderer>() };
 		skin.regularTurretBarrels = GameScenes.Sprites(1);
 		skin.starWarsTurretBarrels = GameScenes.Sprites(1);
 		skin.currentVerticalChains = new SpriteRenderer[0];
 		skin.currentHorizontalChains = new SpriteRenderer[0];
-		skin.shipTextureController = texture;
 
 		// Double Shot stage 0: two parallel bullets.
 		GameObject doubleTurret0 = TurretModel("DoubleTurret0", turret, fire);
 		UpgradeOneTurretController one = doubleTurret0.AddComponent<UpgradeOneTurretController>();
-		one.mainBarrel = Barrel("DoubleBarrel0", doubleTurret0, ship);
+		one.mainBarrel = Barrel("DoubleBarrel0", doubleTurret0, texture);
 		one.bulletSpawnOne = GameScenes.Make("BulletSpawnOne", doubleTurret0, -0.25f, 1);
 		one.bulletSpawnTwo = GameScenes.Make("BulletSpawnTwo", doubleTurret0, 0.25f, 1);
 		one.turret = doubleTurret0;
@@ -254,7 +230,7 @@ public static class GamePlayScene
 		// Stage 1: a centre DoubleBullet and two spread bullets.
 		GameObject doubleTurret1 = TurretModel("DoubleTurret1", turret, fire);
 		UpgradeTwoTurretController two = doubleTurret1.AddComponent<UpgradeTwoTurretController>();
-		two.mainBarrel = Barrel("DoubleBarrel1", doubleTurret1, ship);
+		two.mainBarrel = Barrel("DoubleBarrel1", doubleTurret1, texture);
 		two.bulletSpawnOne = GameScenes.Make("BulletSpawnOne", doubleTurret1, -0.4f, 0.9f);
 		two.bulletSpawnTwo = GameScenes.Make("BulletSpawnTwo", doubleTurret1, 0, 1);
 		two.bulletSpawnThree = GameScenes.Make("BulletSpawnThree", doubleTurret1, 0.4f, 0.9f);
@@ -268,7 +244,7 @@ public static class GamePlayScene
 		// Stage 2: two DoubleBullets and two spread bullets.
 		GameObject doubleTurret2 = TurretModel("DoubleTurret2", turret, fire);
 		UpgradeThreeTurretController three = doubleTurret2.AddComponent<UpgradeThreeTurretController>();
-		three.mainBarrel = Barrel("DoubleBarrel2", doubleTurret2, ship);
+		three.mainBarrel = Barrel("DoubleBarrel2", doubleTurret2, texture);
 		three.bulletSpawnOne = GameScenes.Make("BulletSpawnOne", doubleTurret2, -0.5f, 0.85f);
 		three.bulletSpawnTwo = GameScenes.Make("BulletSpawnTwo", doubleTurret2, -0.15f, 1);
 		three.bulletSpawnThree = GameScenes.Make("BulletSpawnThree", doubleTurret2, 0.15f, 1);
@@ -283,7 +259,7 @@ public static class GamePlayScene
 		// Stage 3: four DoubleBullets and, every twelfth shot, a Mega Bullet.
 		GameObject doubleTurret3 = TurretModel("DoubleTurret3", turret, fire);
 		UpgradeFourTurretController four = doubleTurret3.AddComponent<UpgradeFourTurretController>();
-		four.mainBarrel = Barrel("DoubleBarrel3", doubleTurret3, ship);
+		four.mainBarrel = Barrel("DoubleBarrel3", doubleTurret3, texture);
 		four.bulletSpawnOne = GameScenes.Make("BulletSpawnOne", doubleTurret3, -0.5f, 0.85f);
 		four.bulletSpawnTwo = GameScenes.Make("BulletSpawnTwo", doubleTurret3, -0.15f, 1);
 		four.bulletSpawnThree = GameScenes.Make("BulletSpawnThree", doubleTurret3, 0.15f, 1);
@@ -307,10 +283,6 @@ public static class GamePlayScene
 		turretController.upgradeTwoController = two;
 		turretController.upgradeThreeController = three;
 		turretController.upgradeFourController = four;
-		ship.turretRendererOne = doubleTurret0.GetComponent<SpriteRenderer>();
-		ship.turretRendererTwo = doubleTurret1.GetComponent<SpriteRenderer>();
-		ship.turretRendererThree = doubleTurret2.GetComponent<SpriteRenderer>();
-		ship.turretRendererFour = doubleTurret3.GetComponent<SpriteRenderer>();
 
 		// Piercing stages 0-3: the default turret's controller firing PiercingBullets.
 		GameObject[] piercing = new GameObject[4];
@@ -319,7 +291,7 @@ public static class GamePlayScene
 		{
 			piercing[i] = TurretModel("PiercingTurret" + i, turret, fire);
 			DefaultTurretController controller = piercing[i].AddComponent<DefaultTurretController>();
-			controller.mainBarrel = Barrel("PiercingBarrel" + i, piercing[i], ship);
+			controller.mainBarrel = Barrel("PiercingBarrel" + i, piercing[i], texture);
 			controller.bulletSpawn = GameScenes.Make("PiercingBulletSpawn", piercing[i], 0, 1);
 			controller.spawnPool = spawnPool;
 			controller.powerUpController = powerUpController;
@@ -338,7 +310,6 @@ public static class GamePlayScene
 		turretController.upgradeThreeControllerP = piercingControllers[2];
 		turretController.upgradeFourControllerP = piercingControllers[3];
 
-		texture.turretBarrelSprites = ship.turretBarrelSprites;
 		foreach (GameObject model in new GameObject[] { doubleTurret0, doubleTurret1, doubleTurret2, doubleTurret3, piercing[0], piercing[1], piercing[2], piercing[3] })
 			model.SetActive(false);
 	}
@@ -355,11 +326,11 @@ public static class GamePlayScene
 		return model;
 	}
 
-	static GameObject Barrel(string name, GameObject model, ShipController ship)
+	static GameObject Barrel(string name, GameObject model, ShipTextureController texture)
 	{
 		SpriteRenderer barrel = GameScenes.Picture(name, model, 0, 0.5f);
 		barrel.gameObject.AddComponent<Animation>();
-		ship.turretBarrelSprites.Add(barrel);
+		texture.turretBarrelSprites.Add(barrel);
 		return barrel.gameObject;
 	}
 
@@ -371,7 +342,6 @@ public static class GamePlayScene
 	static void BuildPowerUpParts(GameObject player, PowerUpController powerUpController)
 	{
 		powerUpController.topOfShip = GameScenes.Make("TopOfShip", player, 0, -0.9f);
-		powerUpController.bottomOfShip = GameScenes.Make("BottomOfShip", player, 0, 0.9f);
 
 		GameObject[] balls = new GameObject[4];
 		for (int i = 0; i < 4; i++)
@@ -405,7 +375,6 @@ public static class GamePlayScene
 		chains.starWarsVertialChain = new Sprite();
 		chains.regularHorizonalChain = new Sprite();
 		chains.starWarsHorizonalChain = new Sprite();
-		chains.shipTextureController = player.GetComponent<ShipTextureController>();
 		connector.gameObject.SetActive(false);
 		powerUpController.wreckingBallConnector = connector.gameObject;
 

@@ -10,27 +10,30 @@ public static class PoolEnemies
 {
 	static GameObject explosion;
 	static GameObject arrow;
+	static AudioClip explosionSound;
 
 	public static void Build(GameObject explosionEffect, GameObject turretExplosion, GameObject breathingGuyExplosion, GameObject enemyArrow)
 	{
 		explosion = explosionEffect;
 		arrow = enemyArrow;
+		explosionSound = Host.NewClip("EnemyExplosion", 1);
 
 		// ---- Kamakazi: rams the ship (Health destroys "Kamakazi(Clone)" on contact) ----
-		GameObject kamakazi = Hostile("Kamakazi", "CommonEnemy", (int)Enemy.Kamakazi, 2, 10, explosion);
+		GameObject kamakazi = Hostile("Kamakazi", "CommonEnemy", Enemy.Kamakazi, 2, 10, explosion);
 		PoolPrefabs.Circle(kamakazi, 0.4f, false);
 		PoolPrefabs.Body(kamakazi);
+		kamakazi.AddComponent<PauseRigidBody>();
 		KamakaziAI kamakaziAI = kamakazi.AddComponent<KamakaziAI>();
 		kamakaziAI.frontOfShip = GameScenes.Make("FrontOfShip", kamakazi, 0, 0.5f);
 		kamakaziAI.middleStart = GameScenes.Make("MiddleStart", kamakazi, 0, 0).transform;
 		kamakaziAI.shipRange = 10;
 		kamakaziAI.speed = 10;
 		kamakaziAI.maxSpeed = 6;
-		PoolPrefabs.Pool(kamakazi, 24);
+		PoolPrefabs.Pool(kamakazi, 40);
 
 		// ---- Turret: its head aims and shoots from the muzzle; the muzzle sits 120 degrees round
 		// from the head's x axis, the offset Turret turns the head by ----
-		GameObject turret = Hostile("Turret", "CommonEnemy", (int)Enemy.Turret, 5, 5, turretExplosion);
+		GameObject turret = Hostile("Turret", "CommonEnemy", Enemy.Turret, 5, 5, turretExplosion);
 		PoolPrefabs.Circle(turret, 0.6f, false);
 		Turret turretAI = turret.AddComponent<Turret>();
 		turretAI.body = PoolPrefabs.Picture("Body", turret);
@@ -45,7 +48,7 @@ public static class PoolEnemies
 		PoolPrefabs.Pool(turret, 20);
 
 		// ---- FlyTrap: the jaw parts take the hits; the trap is gone once all four are ----
-		GameObject flyTrap = Hostile("FlyTrap", "CommonEnemy", (int)Enemy.FlyTrap, 0, 0, null);
+		GameObject flyTrap = Hostile("FlyTrap", "CommonEnemy", Enemy.FlyTrap, 0, 0, null);
 		FlyTrapController flyTrapController = flyTrap.AddComponent<FlyTrapController>();
 		flyTrapController.rightClap = Jaw("RightClap", flyTrap, 0.4f, 0.3f);
 		flyTrapController.leftClap = Jaw("LeftClap", flyTrap, -0.4f, 0.3f);
@@ -57,12 +60,13 @@ public static class PoolEnemies
 		flyTrapController.bottomToung = GameScenes.Make("BottomToung", flyTrap, 0, 0).transform;
 		flyTrapController.shipRange = 5;
 		flyTrapController.reelIn = Host.NewClip("ReelIn", 1);
-		PoolPrefabs.Pool(flyTrap, 16);
+		PoolPrefabs.Pool(flyTrap, 20);
 
 		// ---- Arbalest: steers at the ship and shoots from its nose ----
-		GameObject arbalest = Hostile("Arbalest", "CommonEnemy", (int)Enemy.Arbalest, 4, 10, explosion);
+		GameObject arbalest = Hostile("Arbalest", "CommonEnemy", Enemy.Arbalest, 4, 10, explosion);
 		PoolPrefabs.Circle(arbalest, 0.5f, false);
 		PoolPrefabs.Body(arbalest);
+		arbalest.AddComponent<PauseRigidBody>();
 		arbalest.AddComponent<Animator>();
 		ArbalestAI arbalestAI = arbalest.AddComponent<ArbalestAI>();
 		arbalestAI.frontOfShip = GameScenes.Make("FrontOfShip", arbalest, 0, 0.6f);
@@ -75,12 +79,13 @@ public static class PoolEnemies
 		arbalestAI.acceleration = 200;
 		arbalestAI.maxSpeed = 3;
 		arbalestAI.shootingSfx = Host.NewClip("ArbalestShot", 0.3f);
-		PoolPrefabs.Pool(arbalest, 12);
+		PoolPrefabs.Pool(arbalest, 20);
 
 		// ---- Gyre: a spinning trigger that rushes the ship ----
-		GameObject gyre = Hostile("Gyre", "UncommonEnemy", (int)Enemy.Gyre, 6, 15, explosion);
+		GameObject gyre = Hostile("Gyre", "UncommonEnemy", Enemy.Gyre, 6, 15, explosion);
 		PoolPrefabs.Circle(gyre, 0.6f, true);
 		PoolPrefabs.Body(gyre);
+		gyre.AddComponent<PauseRigidBody>();
 		GyreAI gyreAI = gyre.AddComponent<GyreAI>();
 		gyreAI.gyreSprite = gyre.GetComponent<SpriteRenderer>();
 		gyreAI.gyreSound1 = Host.NewClip("Gyre1", 1);
@@ -100,23 +105,22 @@ public static class PoolEnemies
 	/// A tracked enemy with its off-screen arrow and first-sighting check; with hp above 0 it also
 	/// takes hits itself (Health, death effect, explosion sound, camera shake).
 	/// </summary>
-	static GameObject Hostile(string name, string tag, int enemyNumber, int hp, float shipDamage, GameObject deathEffect)
+	static GameObject Hostile(string name, string tag, Enemy kind, int hp, float shipDamage, GameObject deathEffect)
 	{
 		GameObject enemy = PoolPrefabs.Prefab(name, tag, null);
 		if (hp > 0)
 			Damage(enemy, hp, shipDamage, deathEffect);
 		PoolPrefabs.Tracked(enemy);
-		Notices(enemy, enemyNumber);
-		enemy.AddComponent<PauseRigidBody>();
+		Notices(enemy, kind);
 		return enemy;
 	}
 
-	static void Notices(GameObject enemy, int enemyNumber)
+	static void Notices(GameObject enemy, Enemy kind)
 	{
 		EnemyNotification notification = enemy.AddComponent<EnemyNotification>();
 		notification.target = arrow;
 		notification.distance = 60;
-		enemy.AddComponent<NewEmenyFound>().enemyNumber = enemyNumber;
+		enemy.AddComponent<NewEmenyFound>().enemyNumber = (int)kind;
 	}
 
 	static Health Damage(GameObject part, int hp, float shipDamage, GameObject deathEffect)
@@ -128,7 +132,7 @@ public static class PoolEnemies
 		part.AddComponent<ShakeCamera>();
 		if (part.GetComponent<SFXController>() == null)
 			PoolPrefabs.Sound(part);
-		part.AddComponent<EnemyExplosion>().enemyExplosion = Host.NewClip("EnemyExplosion", 1);
+		part.AddComponent<EnemyExplosion>().enemyExplosion = explosionSound;
 		return health;
 	}
 
@@ -151,7 +155,7 @@ public static class PoolEnemies
 		PoolPrefabs.Body(twin);
 		twin.AddComponent<AudioSource>();
 		PoolPrefabs.Tracked(twin);
-		Notices(twin, (int)Enemy.TwinHead);
+		Notices(twin, Enemy.TwinHead);
 		twin.AddComponent<PauseRigidBody>();
 
 		TwinAI twinAI = twin.AddComponent<TwinAI>();
@@ -171,12 +175,10 @@ public static class PoolEnemies
 		twinAI.shipHeadTorqueClamp = 3;
 		twinAI.shipSpeedClamp = 4;
 		twinAI.doubleSpeedClamp = 3;
-		twinAI.shipTorque = 5;
 		twinAI.shipHeadTorque = 100;
 		twinAI.forwardSpeed = 5;
 		twinAI.forwardHeadSpeed = 10;
 		twinAI.beamSound = Host.NewClip("Beam", 1);
-		twinAI.objectTracker = twin.GetComponent<ObjectTracker>();
 
 		TwinHeadAI top = twinAI.topHead.GetComponent<TwinHeadAI>();
 		TwinHeadAI bottom = twinAI.bottomHead.GetComponent<TwinHeadAI>();
@@ -268,6 +270,7 @@ public static class PoolEnemies
 			}
 		}
 		GameObject head = parts[0];
+		head.AddComponent<PauseRigidBody>();
 		DragonSnakeController controller = head.AddComponent<DragonSnakeController>();
 		controller.parent = snake;
 		controller.allParts = parts;
@@ -284,7 +287,7 @@ public static class PoolEnemies
 		PoolPrefabs.Sound(head);
 		sfx.spriteRenderer = head.GetComponent<SpriteRenderer>();
 		sfx.dragonSFX = new AudioClip[] { Host.NewClip("Dragon1", 1), Host.NewClip("Dragon2", 1) };
-		Notices(head, (int)Enemy.DragonSnake);
+		Notices(head, Enemy.DragonSnake);
 		PoolPrefabs.Pool(snake, 1);
 	}
 
@@ -310,7 +313,8 @@ public static class PoolEnemies
 	{
 		GameObject boss = Boss("BreathingGuy", Enemy.BreathingGuy);
 		PoolPrefabs.Body(boss);
-		Notices(boss, (int)Enemy.BreathingGuy);
+		boss.AddComponent<PauseRigidBody>();
+		Notices(boss, Enemy.BreathingGuy);
 		BreathingAI breathingAI = boss.AddComponent<BreathingAI>();
 		breathingAI.center = GameScenes.Make("Center", boss, 0, 0);
 		breathingAI.front = GameScenes.Make("Front", boss, 0, 2.5f);
@@ -344,15 +348,12 @@ public static class PoolEnemies
 		BreathingPieceAI coreAI = Piece(core, 0.6f, 20, 20, breathingAI.center, boss);
 		coreAI.particleController.particles = deathEffect;
 		coreAI.followingPlayer = false;
-		coreAI.breathingSpeed = 1;
-		coreAI.breathingSpeedClamp = 1;
 		coreAI.distanceOfBreath = 1.5f;
 		BreathingGuyHead guyHead = core.AddComponent<BreathingGuyHead>();
 		guyHead.parent = boss;
 		guyHead.front = GameScenes.Make("Front", core, 0, 0.6f).transform;
 		guyHead.forwardSpeed = 10;
 		guyHead.forwardClamp = 5;
-		guyHead.health = core.GetComponent<Health>();
 		breathingAI.pieces[20] = core;
 		breathingAI.healthParts = new List<GameObject>(breathingAI.pieces);
 		PoolPrefabs.Pool(boss, 1);
@@ -360,20 +361,19 @@ public static class PoolEnemies
 		// A fired piece: CreateDuplicate takes a copy by the piece's name and sets its centre,
 		// parent and player (the centre here only serves the copy's first OnEnable in the pool).
 		GameObject fired = PoolPrefabs.Prefab("expanded", "RareEnemy", null);
-		Piece(fired, 0.3f, 3, 10, fired, fired);
+		Piece(fired, 0.3f, 3, 10, fired, null);
 		PoolPrefabs.Pool(fired, 4);
 
 		// Taken only by BreathingGuyHead.CreateDuplicate, which sets its parent and player.
 		GameObject loneHead = PoolPrefabs.Prefab("BreathingGuyHead", "RareEnemy", null);
 		PoolPrefabs.Circle(loneHead, 0.6f, true);
-		Health headHealth = loneHead.AddComponent<Health>();
-		headHealth.maxHP = 20;
-		headHealth.shipDamage = 20;
+		Health loneHealth = loneHead.AddComponent<Health>();
+		loneHealth.maxHP = 20;
+		loneHealth.shipDamage = 20;
 		BreathingGuyHead lone = loneHead.AddComponent<BreathingGuyHead>();
 		lone.front = GameScenes.Make("Front", loneHead, 0, 0.6f).transform;
 		lone.forwardSpeed = 10;
 		lone.forwardClamp = 5;
-		lone.health = headHealth;
 		PoolPrefabs.Pool(loneHead, 1);
 	}
 

@@ -31,13 +31,14 @@ public static class PoolPrefabs
 		Explosion("ShipExplosion", 1);
 		foreach (string layer in new string[] { "HullBottom", "HullMiddleBottom", "HullMiddleTop", "HullTop" })
 			for (int i = 0; i < 4; i++)
-				Particle(ShipPiece(layer + i), 1);
+				Particle(ShipPiece(layer + i), 2);
 
 		// ---- asteroids (tutorial: Astroid_0) and wall rocks ----
-		GameObject[] small = { Pool(Astroid("Astroid_0", 0.6f, 1, 2, debris), 180), Pool(Astroid("Astroid_1", 0.7f, 1, 2, debris), 180) };
-		GameObject[] medium = { Pool(Astroid("Astroid_2", 1.2f, 3, 5, debris), 70) };
-		GameObject[] big = { Pool(Astroid("Astroid_3", 2, 6, 10, debris), 16) };
-		GameObject[] walls = { Pool(Astroid("WallAstroid", 1, 8, 5, debris), 130) };
+		// Amounts cover the cells GridController keeps awake (a 40 unit reach) at full speed.
+		GameObject[] small = { Pool(Astroid("Astroid_0", 0.6f, 1, 2, debris), 160), Pool(Astroid("Astroid_1", 0.7f, 1, 2, debris), 160), Pool(Astroid("Astroid_2", 0.5f, 1, 2, debris), 160) };
+		GameObject[] medium = { Pool(Astroid("Astroid_3", 1.2f, 3, 5, debris), 70) };
+		GameObject[] big = { Pool(Astroid("Astroid_4", 2, 6, 10, debris), 20) };
+		GameObject[] walls = { Pool(Astroid("WallAstroid", 1, 8, 5, debris), 100) };
 
 		// The turret's death effect blows up the rock it stood on.
 		GameObject turretExplosion = Explosion("TurretExplosion", 6);
@@ -79,20 +80,19 @@ public static class PoolPrefabs
 			powerUp.powerUpInt = powerUpInts[i];
 			powerUp.pickUpSfx = pickUp;
 			powerUp.objectTracker = prefab.GetComponent<ObjectTracker>();
-			Pool(prefab, 12);
+			Pool(prefab, 18);
 		}
 
 		GameObject hintPrefab = Prefab("Hint", "Untagged", null);
 		Hint hint = hintPrefab.AddComponent<Hint>();
 		hint.text = GameScenes.Text("HintText", hintPrefab, 0, -0.8f, "");
 		hint.mobileString = "Hold the mouse button to shoot where you point";
-		hint.webString = hint.mobileString;
 		Pool(hintPrefab, 1);
 
 		// ---- bullets and bombs ----
-		Pool(Bullet("Bullet", "Bullet", "Bullet"), 60);
-		Pool(Bullet("DoubleBullet", "Bullet", "Bullet"), 80);
-		Pool(Bullet("PiercingBullet", "Bullet", "Bullet"), 40);
+		Pool(Bullet("Bullet"), 60);
+		Pool(Bullet("DoubleBullet"), 80);
+		Pool(Bullet("PiercingBullet"), 40);
 		// On the Default layer: the ship ignores the Bullet layer. Its Health (before the
 		// BulletController, which ends the shot) hurts the ship and lets the player shoot it down.
 		GameObject enemyBullet = Prefab("EnemyBullet", "EnemyBullet", null);
@@ -182,9 +182,18 @@ public static class PoolPrefabs
 	{
 		if (parent != null)
 			return GameScenes.Picture(name, parent, x, y).gameObject;
+		GameObject prefab = Template(name);
+		prefab.AddComponent<SpriteRenderer>().sprite = new Sprite();
+		return prefab;
+	}
+
+	/// <summary>
+	/// An empty template, far off screen.
+	/// </summary>
+	static GameObject Template(string name)
+	{
 		GameObject prefab = Host.NewPrefab(name);
 		prefab.transform.position = new Vector3(-10000, -10000, 0);
-		prefab.AddComponent<SpriteRenderer>().sprite = new Sprite();
 		return prefab;
 	}
 
@@ -247,7 +256,6 @@ public static class PoolPrefabs
 		pickup.AddComponent<PauseRigidBody>();
 		Magnet magnet = pickup.AddComponent<Magnet>();
 		magnet.money = money;
-		magnet.magnet = money;
 		magnet.distanceNeeded = 10;
 		magnet.forwardSpeed = 20;
 		magnet.maxSpeed = 10;
@@ -257,9 +265,9 @@ public static class PoolPrefabs
 		return pickup;
 	}
 
-	static GameObject Bullet(string name, string tag, string layer)
+	static GameObject Bullet(string name)
 	{
-		GameObject bullet = Prefab(name, tag, layer);
+		GameObject bullet = Prefab(name, "Bullet", "Bullet");
 		Shot(bullet);
 		return bullet;
 	}
@@ -281,8 +289,7 @@ public static class PoolPrefabs
 	/// </summary>
 	static GameObject Explosion(string name, int amount)
 	{
-		GameObject prefab = Host.NewPrefab(name);
-		prefab.transform.position = new Vector3(-10000, -10000, 0);
+		GameObject prefab = Template(name);
 		ExplosionParticleEffect effect = prefab.AddComponent<ExplosionParticleEffect>();
 		effect.fadeScalar = 1;
 		effect.particles = new GameObject[4];
@@ -299,8 +306,7 @@ public static class PoolPrefabs
 
 	static GameObject AstroidDebris()
 	{
-		GameObject prefab = Host.NewPrefab("AstroidDebris");
-		prefab.transform.position = new Vector3(-10000, -10000, 0);
+		GameObject prefab = Template("AstroidDebris");
 		prefab.AddComponent<ParticleSystem>();
 		prefab.AddComponent<AudioSource>();
 		GameScenes.Make("Dust", prefab, 0, 0).AddComponent<ParticleSystem>();
@@ -324,8 +330,7 @@ public static class PoolPrefabs
 	/// </summary>
 	static GameObject PickupEffect()
 	{
-		GameObject prefab = Host.NewPrefab("PickupEffect");
-		prefab.transform.position = new Vector3(-10000, -10000, 0);
+		GameObject prefab = Template("PickupEffect");
 		prefab.AddComponent<AudioSource>().clip = Host.NewClip("PickupSparkle", 0.5f);
 		ParticleEffect effect = prefab.AddComponent<ParticleEffect>();
 		prefab.AddComponent<ParticleEffectSFX>();
@@ -341,8 +346,7 @@ public static class PoolPrefabs
 
 	static GameObject BulletHit()
 	{
-		GameObject prefab = Host.NewPrefab("BulletHit");
-		prefab.transform.position = new Vector3(-10000, -10000, 0);
+		GameObject prefab = Template("BulletHit");
 		BulletParticle effect = prefab.AddComponent<BulletParticle>();
 		effect.particles = new GameObject[3];
 		for (int i = 0; i < 3; i++)
