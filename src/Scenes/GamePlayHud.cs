@@ -80,6 +80,11 @@ public static class GamePlayHud
 		pauseMenu.resume = LabelledButton("PauseResume", pausePanel, 0, 1, "Resume");
 		pauseMenu.retry = LabelledButton("PauseRetry", pausePanel, 0, -0.5f, "Retry");
 		pauseMenu.quit = LabelledButton("PauseQuit", pausePanel, 0, -2, "Quit");
+		// The hints switch as an on/off pair, here where no options menu writes the setting back.
+		Hints hintsSwitch = LabelledButton("PauseHints", pausePanel, 0, -3.5f, "Hints").AddComponent<Hints>();
+		hintsSwitch.mouseclick = hintsSwitch.GetComponent<MouseClicked>();
+		hintsSwitch.on = GameScenes.Text("PauseHintsOn", hintsSwitch.gameObject, 2.5f, 0, "on").gameObject;
+		hintsSwitch.off = GameScenes.Text("PauseHintsOff", hintsSwitch.gameObject, 2.5f, 0, "off").gameObject;
 		pauseMenu.HUD = hudObject.transform;
 		pauseMenu.powerUpController = powerUpController;
 		pauseMenu.pauseButton = hud.pauseButton;

@@ -206,17 +206,6 @@ public static class MenuPanels
 		options.hints.mouseclick = options.hints.GetComponent<MouseClicked>();
 		options.hints.on = Text("HintsOn", options.hints.gameObject, 0, -0.5f, "on").gameObject;
 		options.hints.off = Text("HintsOff", options.hints.gameObject, 0, -0.5f, "off").gameObject;
-		CheckBox checkBox = Button("HintsCheckBox", main.credits, 0, -1, "Hints").gameObject.AddComponent<CheckBox>();
-		checkBox.mouseclick = checkBox.GetComponent<MouseClicked>();
-		checkBox.check = Text("HintsCheck", checkBox.gameObject, 0, -0.5f, "x").gameObject;
-		Hints hints = Button("HintsButton", main.credits, 2, -1, "Hints").gameObject.AddComponent<Hints>();
-		hints.mouseclick = hints.GetComponent<MouseClicked>();
-		hints.checkBox = true;
-		hints.check = Text("HintsButtonCheck", hints.gameObject, 0, -0.5f, "x").gameObject;
-		hints.on = Text("HintsButtonOn", hints.gameObject, 0.3f, -0.5f, "on").gameObject;
-		hints.off = Text("HintsButtonOff", hints.gameObject, 0.3f, -0.5f, "off").gameObject;
-		hints.on.SetActive(false);
-		hints.off.SetActive(false);
 		options.creditsButton = Button("CreditsButton", main.credits, -2, -2.3f, "Credits");
 		options.tutorial = Button("TutorialButton", main.credits, 2, -2.3f, "Tutorial");
 		// The credits scroll up a lane of their own, right of the options' buttons.

@@ -26,7 +26,13 @@ namespace UnityEngine
 			vel += force * (Time.fixedDeltaTime / mass);
 			sleeping = false;
 		}
-		public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForce(force); }
+		// A push off the centre also turns the body: the torque is the lever arm crossed with the force.
+		public void AddForceAtPosition(Vector2 force, Vector2 position)
+		{
+			AddForce(force);
+			Vector2 arm = position - (Vector2)transform.position;
+			AddTorque((arm.x * force.y - arm.y * force.x) * Mathf.Rad2Deg);
+		}
 		public void AddTorque(float torque)
 		{
 			if (isKinematic) return;

@@ -100,13 +100,16 @@ public partial class PlayJobsTests
 		Host.RunSeconds(0.5f);
 		Assert.True(Ship().transform.position.x > held.x + 1);
 
+		// Retry resets the world: the enemy left beside the ship is gone.
 		Click("PauseButton");
+		Place("Kamakazi", 4, 4);
 		Click("PauseRetry");
 		Host.RunSeconds(1);
 		Assert.Equal(MenuController.MenuState.GamePlay, MenuController.instance.currentState);
 		Assert.False(PauseController.instance.IsPaused());
 		Assert.Equal(start, (Vector2)Ship().transform.position);
 		Assert.Equal("0M", TestGame.Text("Distance"));
+		Assert.DoesNotContain(Active("Kamakazi"), k => Distance(k, start) < 10);
 
 		Click("PauseButton");
 		Click("PauseQuit");
