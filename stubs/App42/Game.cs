@@ -11,25 +11,9 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 	{
 		public class Score
 		{
-			public class FacebookProfile
-			{
-				public string id;
-				public string name;
-
-				public string GetId()
-				{
-					return id;
-				}
-
-				public string GetName()
-				{
-					return name;
-				}
-			}
-
 			public string userName;
 			public double value;
-			public FacebookProfile facebookProfile;
+			public social.Social.FacebookProfile facebookProfile;
 
 			public string GetUserName()
 			{
@@ -41,7 +25,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				return value;
 			}
 
-			public FacebookProfile GetFacebookProfile()
+			public social.Social.FacebookProfile GetFacebookProfile()
 			{
 				return facebookProfile;
 			}
@@ -105,7 +89,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 					continue;
 				Game.Score score = new Game.Score { userName = entry.Key, value = entry.Value };
 				if (profile != null)
-					score.facebookProfile = new Game.Score.FacebookProfile { id = profile[0], name = profile[1] };
+					score.facebookProfile = new social.Social.FacebookProfile { id = profile[0], name = profile[1] };
 				game.scoreList.Add(score);
 			}
 			return game;

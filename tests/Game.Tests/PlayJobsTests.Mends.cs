@@ -1,0 +1,51 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The mends made along the jobs' paths, each through its job: every test fails on the code before
+/// its mend.
+/// </summary>
+public partial class PlayJobsTests
+{
+	[Fact]
+	public void BoughtArmorIsWornAndSetsTheShipsHealthWhenTheRunStarts()
+	{
+		Boot();
+		Save.SetUpgradeStage(Upgrades.Armor, 2);
+		Begin();
+
+		Assert.NotNull(TestGame.Find("ArmorTwo"));
+		Assert.Null(TestGame.Find("ArmorThree"));
+		Assert.Equal(150, Stats.instance.GetMaxHealth());
+		Assert.Equal(150, Stats.instance.GetPlayerHealth());
+	}
+
+	[Fact]
+	public void ARamCostsTheShipItsDamageOnceAndLeavingCostsNothing()
+	{
+		StartRun();
+		float before = Stats.instance.GetPlayerHealth();
+		GameObject turret = Place("Turret", 0.3f, 0);
+		Host.RunFrames(1);
+		float rammed = before - turret.GetComponent<Health>().shipDamage;
+		Assert.Equal(rammed, Stats.instance.GetPlayerHealth());
+
+		turret.transform.position = (Vector2)Ship().transform.position + new Vector2(20, 0);
+		Host.RunFrames(2);
+		Assert.Equal(rammed, Stats.instance.GetPlayerHealth());
+	}
+
+	[Fact]
+	public void AJunkPieceThatGoesAwayLeavesTheRadarToTheNextNearest()
+	{
+		StartRun();
+		PowerUpController powerUps = MenuController.instance.powerUpController;
+		GameObject near = Place("JunkMoney", 3, 0);
+		GameObject far = Place("JunkMoney", 9, 0);
+		Assert.True(powerUps.JunkRadar(near));
+		Assert.False(powerUps.JunkRadar(far));
+
+		near.SetActive(false);
+		Assert.True(powerUps.JunkRadar(far));
+	}
+}
