@@ -59,7 +59,8 @@ namespace UnityEngine
 
 		// ---- reading ----
 		// "name: text" for each active object with a TextMesh, then "panel: NAME" for each active
-		// top-level object that has children.
+		// object with children that stands at the top or straight under the camera (the menus
+		// travel with it), leaving out bodies (the ship, pooled things) and the camera itself.
 		public static List<string> Show()
 		{
 			var lines = new List<string>();
@@ -70,7 +71,11 @@ namespace UnityEngine
 				if (t != null) lines.Add(g.objName + ": " + t.text);
 			}
 			foreach (GameObject g in Engine.objects)
-				if (g.transform.parentT == null && g.transform.kids.Count > 0 && g.activeInHierarchy) lines.Add("panel: " + g.objName);
+			{
+				Transform parent = g.transform.parentT;
+				if (g.transform.kids.Count > 0 && g.activeInHierarchy && (parent == null || parent.go.GetComponent<Camera>() != null)
+					&& g.GetComponent<Rigidbody2D>() == null && g.GetComponent<Camera>() == null) lines.Add("panel: " + g.objName);
+			}
 			return lines;
 		}
 
