@@ -18,12 +18,6 @@ public class MenuJobsTests
 	static string[] OpenPanels() => Panels.Where(panel => Shown(panel + "Title")).ToArray();
 	static Vector2 At(string name) => TestGame.Find(name).transform.position;
 
-	static void Menu()
-	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
-	}
-
 	/// <summary>Clicks each button in turn and waits for the menu to swap its panel.</summary>
 	static void Open(params string[] buttons)
 	{
@@ -129,7 +123,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job02_EachMenuButtonOpensItsPanelAndBackStepsUp()
 	{
-		Menu();
+		TestGame.Boot();
 		Assert.Empty(OpenPanels());
 		foreach (var (button, panel) in new[] { ("StoreButton", "Store"), ("UpgradesButton", "UpgradeStore"), ("BackButton", "Store"),
 			("HighScoreButton", "HighScore"), ("AchievementsButton", "Achievements"), ("BackButton", "HighScore"),
@@ -145,7 +139,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job03_SoundButtonMutesAndUnmutesMusicAndEffectsAndSavesIt()
 	{
-		Menu();
+		TestGame.Boot();
 		AudioSource music = MusicController.instance.GetComponent<AudioSource>();
 		Assert.Equal(0.7f, music.volume, 3);
 
@@ -166,7 +160,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job04_OptionsSaveVolumesHintsAndScaleScrollCreditsAndStartTheTutorial()
 	{
-		Menu();
+		TestGame.Boot();
 		Open("OptionsButton");
 		Drag("MusicBall", (At("MusicLeft") + At("MusicRight")) / 2);
 		Drag("SfxBall", At("SfxLeft") - new Vector2(1, 0));
@@ -198,7 +192,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job05_BuyingAnUpgradeLevelChargesItsCostAndAnUnaffordableOneIsGreyedAndBuysNothing()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.AddCurrency(150);
 		Open("StoreButton", "UpgradesButton");
 		SpriteRenderer buy = TestGame.Find("ArmorBuy").GetComponent<SpriteRenderer>();
@@ -221,7 +215,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job06_BuyingAUtilityEquipsItAndASecondBuyIsRefusedWhileItIsEquipped()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.AddCurrency(600);
 		Open("StoreButton", "UtilitiesButton");
 		Press("ThrustBuy");
@@ -238,7 +232,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job07_ThePaidSkinStaysLockedTheFreeSkinActivatesAndRestoreChangesNothing()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.SetSkinIndex(1);
 		Open("StoreButton", "SkinsButton");
 		Assert.Equal("activate", TestGame.Text("NormalSkinButton"));
@@ -263,7 +257,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job08_TheRewardedAdCardsStayHiddenAndTheFirstCardTakesTheirPlace()
 	{
-		Menu();
+		TestGame.Boot();
 		Open("StoreButton", "UpgradesButton");
 		Host.RunSeconds(1);
 		Assert.False(Shown("UpgradeAdCard"));
@@ -277,7 +271,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job09_IndexPagesWrapAndShowDetailsOnlyForFoundEnemies()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.EnemyFound((int)Enemy.Kamakazi);
 		Open("IndexButton");
 		Assert.True(Shown("FlyTrapUnknown"));
@@ -298,7 +292,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job10_MissionsPanelShowsEachTiersCurrentMissionAndProgress()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.AddDistance(250);
 		Save.AddEnemyDestroyed(Enemy.Gyre);
 		Open("MissionsButton");
@@ -310,7 +304,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job11_MeetingAGoalInPlayShowsTheToastAndTheRunPaysItsStarsAndMovesTheTierOn()
 	{
-		Menu();
+		TestGame.Boot();
 		// Earlier runs flew 995 of the 1,000 meters of the two-star mission "Navigator I".
 		Save.AddDistance(995);
 		StartRun();
@@ -330,7 +324,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job12_TheRunDistanceIsShownAndOnlyABetterOneIsANewBest()
 	{
-		Menu();
+		TestGame.Boot();
 		StartRun();
 		FlyUntil(() => Stats.instance.GetDistance() >= 10, 5);
 		int distance = Stats.instance.GetDistance();
@@ -357,7 +351,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job13_TheTypedUserNameIsSavedInLowerCaseButNotThePlaceholder()
 	{
-		Menu();
+		TestGame.Boot();
 		Open("HighScoreButton");
 		Assert.Equal("", Save.GetUserName());
 		Host.Type("Enter User Name");
@@ -371,7 +365,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job14_PublicBoardAsksForANameThenSubmitsTheBestAndListsTheTopRankers()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.SetHighScore(321);
 		Open("HighScoreButton", "PublicBoardButton");
 		Assert.Equal("Enter Username", TestGame.Text("NotifierText"));
@@ -391,7 +385,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job15_FriendsBoardSignsInSubmitsTheBestAndListsTheFriendsRows()
 	{
-		Menu();
+		TestGame.Boot();
 		Save.SetHighScore(456);
 		Open("HighScoreButton", "FacebookBoardButton");
 		Host.RunSeconds(1);
@@ -403,7 +397,7 @@ public class MenuJobsTests
 	[Fact]
 	public void Job16_SponsorButtonsOpenTheirUrls()
 	{
-		Menu();
+		TestGame.Boot();
 		StringWriter printed = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(printed);

@@ -10,7 +10,7 @@ public partial class PlayJobsTests
 	[Fact]
 	public void BoughtArmorIsWornAndSetsTheShipsHealthWhenTheRunStarts()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.SetUpgradeStage(Upgrades.Armor, 2);
 		Begin();
 

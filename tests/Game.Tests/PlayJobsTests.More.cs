@@ -13,7 +13,7 @@ public partial class PlayJobsTests
 	{
 		StartRun();
 		Place("doubleshotpowerup", 0.9f, 0);
-		RunUntil(() => PowerUpNotifierContoller.instance.isNotifying(), 3);
+		TestGame.RunUntil(() => PowerUpNotifierContoller.instance.isNotifying(), 3);
 		Assert.Equal("MultiShot", TestGame.Text("CardTitle"));
 		DismissCard("PowerUpCard");
 		Assert.False(PauseController.instance.IsPaused());
@@ -33,7 +33,7 @@ public partial class PlayJobsTests
 	[Fact]
 	public void Job26_TheUtilityButtonSetsOffTheEquippedBombOnce()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.SetUtility(Utility.bomb);
 		Begin();
 		GameObject[] near = Astroids().Where(a => Distance(a, start) < 9.5f).ToArray();
@@ -71,12 +71,12 @@ public partial class PlayJobsTests
 		Host.RunFrames(1);
 		Assert.Equal("30M", TestGame.Text("DeathDistance"));
 
-		RunUntil(() => TestGame.Find("MissionPanel") != null, 6);
+		TestGame.RunUntil(() => TestGame.Find("MissionPanel") != null, 6);
 		Host.RunFrames(1);
 		Assert.Equal(3, Save.GetCurrency());
 		Assert.Equal("0/105", TestGame.Text("StarCount"));
 		Assert.Equal("Distance I", TestGame.Text("EndMission1Title"));
-		RunUntil(() => MenuController.instance.currentState == MenuController.MenuState.MainMenu, 5);
+		TestGame.RunUntil(() => MenuController.instance.currentState == MenuController.MenuState.MainMenu, 5);
 		Assert.True(MenuController.instance.MainMenu.activeSelf);
 		Host.RunFrames(1);
 		Assert.Equal("3", TestGame.Text("Currency"));
@@ -152,7 +152,7 @@ public partial class PlayJobsTests
 	[Fact]
 	public void Job30_TheTutorialFromOptionsGoesStepByStepAndEndsAtTheMenuWithItsFlagOff()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.SetRunTurotial(false);
 		Click("OptionsButton");
 		Host.RunSeconds(0.6f);
@@ -174,7 +174,7 @@ public partial class PlayJobsTests
 		Assert.Equal(4, Active("Kamakazi").Count(k => Distance(k, Ship().transform.position) < 4.5f));
 		DismissCard("HintCard3");
 		// The kamakazis ram the ship.
-		RunUntil(() => Active("Kamakazi").Count(k => Distance(k, Ship().transform.position) < 6) <= 1, 3);
+		TestGame.RunUntil(() => Active("Kamakazi").Count(k => Distance(k, Ship().transform.position) < 6) <= 1, 3);
 		FlyTo(start + new Vector2(61, 0));
 		Host.RunFrames(2);
 		Assert.Equal(8, Active("JunkMoney").Count(m => Distance(m, Ship().transform.position) < 5.5f));
@@ -184,7 +184,7 @@ public partial class PlayJobsTests
 		FlyTo(start + new Vector2(86, 0));
 		DismissCard("HintCard6");
 
-		RunUntil(() => MenuController.instance.currentState == MenuController.MenuState.MainMenu, 4);
+		TestGame.RunUntil(() => MenuController.instance.currentState == MenuController.MenuState.MainMenu, 4);
 		Assert.Equal(MenuController.MenuState.MainMenu, MenuController.instance.currentState);
 		Assert.False(Save.ShouldRunTutoial());
 	}
@@ -192,11 +192,11 @@ public partial class PlayJobsTests
 	[Fact]
 	public void Job31_TheMenuLoopGivesWayToGameMusicMuffledWhilePausedAtTheSavedVolumes()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.SetVolume(0.5f);
 		Save.SetSFXVolume(0.25f);
 		TestGame.Restart();
-		ToMenu();
+		TestGame.ToMainMenu();
 		AudioSource music = MusicController.instance.audio;
 		Assert.Equal("MenuLoop", music.clip.name);
 		Assert.True(music.isPlaying);
@@ -236,7 +236,7 @@ public partial class PlayJobsTests
 	[Fact]
 	public void Job33_AfterARestartTheMenusShowTheSavedProgress()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.AddCurrency(340);
 		Save.AddStar(4);
 		Save.SetMissionIndex(0, 1);
@@ -246,7 +246,7 @@ public partial class PlayJobsTests
 		Save.SetMute(true);
 
 		TestGame.Restart();
-		ToMenu();
+		TestGame.ToMainMenu();
 		Assert.Equal("340", TestGame.Text("Currency"));
 		Assert.Equal("4/105", TestGame.Text("Stars"));
 		Assert.Null(TestGame.Find("SoundOn"));

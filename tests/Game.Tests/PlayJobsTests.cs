@@ -24,34 +24,19 @@ public partial class PlayJobsTests
 		return MenuController.instance.player;
 	}
 
-	/// <summary>Fresh save; splash skipped; main menu up once the pool is filled.</summary>
-	static void Boot()
-	{
-		TestGame.Start();
-		ToMenu();
-	}
-
-	static void ToMenu()
-	{
-		Host.RunFrames(1);
-		Host.Click("SplashScreen");
-		RunUntil(() => SpawnPool.instance != null && SpawnPool.instance.doneLoading, 5);
-		Host.RunSeconds(0.5f);
-	}
-
 	/// <summary>Start on a save that has done the tutorial and seen the first hint.</summary>
 	static void Begin()
 	{
 		Save.SetRunTurotial(false);
 		Save.SetFirstGameHint(true);
 		Click("StartButton");
-		RunUntil(() => MenuController.instance.GamePlaying(), 2);
+		TestGame.RunUntil(() => MenuController.instance.GamePlaying(), 2);
 		Host.RunFrames(10);
 	}
 
 	static void StartRun()
 	{
-		Boot();
+		TestGame.Boot();
 		Begin();
 	}
 
@@ -70,16 +55,10 @@ public partial class PlayJobsTests
 		Host.RunFrames(1);
 	}
 
-	static void RunUntil(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds / 0.02f && !done(); i++)
-			Host.RunFrames(1);
-	}
-
 	/// <summary>Waits for the card to settle in the middle with play held, and clicks it away.</summary>
 	static void DismissCard(string card)
 	{
-		RunUntil(() => PowerUpNotifierContoller.instance.isNotifying(), 3);
+		TestGame.RunUntil(() => PowerUpNotifierContoller.instance.isNotifying(), 3);
 		Assert.NotNull(TestGame.Find(card));
 		Assert.True(PauseController.instance.IsPaused());
 		Host.RunFrames(1);
@@ -156,7 +135,7 @@ public partial class PlayJobsTests
 	[Fact]
 	public void Job17_StartFadesIntoAResetRunAndTheFirstGameHintHoldsPlay()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.SetRunTurotial(false);
 		Click("StartButton");
 		Assert.NotNull(TestGame.Find("FadeToBlack"));
@@ -280,7 +259,7 @@ public partial class PlayJobsTests
 		Assert.Contains(Active("EnemyBullet"), b => Distance(b, turret.transform.position) < 7 && Along(b.rigidbody2D.velocity, toShip) > 0.8f);
 		Assert.Contains(Active("EnemyBullet"), b => Distance(b, arbalest.transform.position) < 7);
 		// The twin parts its heads, joins them with the beam, then charges.
-		RunUntil(() => twin.GetComponent<TwinAI>().twinBeam.activeSelf, 4);
+		TestGame.RunUntil(() => twin.GetComponent<TwinAI>().twinBeam.activeSelf, 4);
 		Host.RunSeconds(1);
 		Assert.True(Distance(twin, Ship().transform.position) < before[3] - 1);
 
@@ -306,7 +285,7 @@ public partial class PlayJobsTests
 
 		// Shots land on its plates until it breaks up.
 		DragonSnakeController controller = snake.transform.GetChild(0).GetComponent<DragonSnakeController>();
-		RunUntil(() =>
+		TestGame.RunUntil(() =>
 		{
 			foreach (GameObject plate in controller.healthParts.Where(p => p.activeInHierarchy))
 			{
@@ -324,7 +303,7 @@ public partial class PlayJobsTests
 	[Fact]
 	public void Job24_TheJunkMagnetPullsMoneyInToTheHudCountAndHealthJunkRepairsTheShip()
 	{
-		Boot();
+		TestGame.Boot();
 		Save.SetUtility(Utility.moneyMagnet);
 		Begin();
 		GameObject money = NormalSpawnScript.instance.junkMoney[0];
@@ -334,7 +313,7 @@ public partial class PlayJobsTests
 		Press(KeyCode.Mouse1);
 		Assert.Equal(1, Save.GetUtilitiesUsed());
 		int amount = money.GetComponent<MoneyPickUp>().amount;
-		RunUntil(() => Stats.instance.GetMoney() >= amount, 5);
+		TestGame.RunUntil(() => Stats.instance.GetMoney() >= amount, 5);
 		Assert.Equal(amount, Stats.instance.GetMoney());
 		Host.RunFrames(1);
 		Assert.Equal(amount.ToString(), TestGame.Text("CurrencyAmount"));

@@ -2,17 +2,11 @@ using Xunit;
 
 public class SaveRulesTests
 {
-	static GameSaveManager Boot()
-	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
-		return GameSaveManager.instance;
-	}
-
 	[Fact]
 	public void BestScoreIsKeptAndAnEnemyIsNewOnlyTheFirstTime()
 	{
-		GameSaveManager save = Boot();
+		TestGame.Boot();
+		GameSaveManager save = GameSaveManager.instance;
 
 		save.SetHighScore(120);
 		save.SetHighScore(80);
@@ -29,7 +23,8 @@ public class SaveRulesTests
 	[Fact]
 	public void OnlyTheTierWhoseMissionMovedStartsItsProgressAgain()
 	{
-		GameSaveManager save = Boot();
+		TestGame.Boot();
+		GameSaveManager save = GameSaveManager.instance;
 		save.AddCurrency(50);
 		save.ReduceCurrency(20);
 		save.AddEnemyDestroyed(Enemy.Gyre);
@@ -53,7 +48,8 @@ public class SaveRulesTests
 	[Fact]
 	public void SavedValuesSurviveARestart()
 	{
-		GameSaveManager save = Boot();
+		TestGame.Boot();
+		GameSaveManager save = GameSaveManager.instance;
 		save.AddCurrency(75);
 		save.SetUpgradeStage(Upgrades.Rammer, 2);
 		save.SetUtility(Utility.moneyMagnet);

@@ -6,8 +6,7 @@ public class StatsRulesTests
 	[Fact]
 	public void DestroyedNamesCountEnemiesBossesAndAsteroidsOnly()
 	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
+		TestGame.Boot();
 		Stats stats = Stats.instance;
 		GameSaveManager save = GameSaveManager.instance;
 
@@ -34,8 +33,7 @@ public class StatsRulesTests
 	[Fact]
 	public void TheRunEndsOnceWhenHealthReachesZero()
 	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
+		TestGame.Boot();
 		Host.Click("StartButton");
 		Host.RunFrames(20);
 		Assert.Equal(MenuController.MenuState.GamePlay, MenuController.instance.currentState);
@@ -55,8 +53,7 @@ public class StatsRulesTests
 	[Fact]
 	public void OnlyABossFightWithoutDamageSinceItStartedCounts()
 	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
+		TestGame.Boot();
 		Stats stats = Stats.instance;
 
 		stats.StartBossFight(Enemy.BreathingGuy);

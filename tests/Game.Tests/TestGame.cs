@@ -33,12 +33,26 @@ public static class TestGame
 		Host.LoadScene("Splash");
 	}
 
-	/// <summary>Skips the splash and runs until the loading screen has gone and the main menu shows.</summary>
+	/// <summary>Skips the splash and runs until the pool is filled and the main menu shows.</summary>
 	public static void ToMainMenu()
 	{
 		Host.RunFrames(1);
 		Host.Click("SplashScreen");
-		Host.RunSeconds(8);
+		RunUntil(() => SpawnPool.instance != null && SpawnPool.instance.doneLoading, 5);
+		Host.RunSeconds(0.5f);
+	}
+
+	/// <summary>Fresh save, booted to the main menu.</summary>
+	public static void Boot()
+	{
+		Start();
+		ToMainMenu();
+	}
+
+	public static void RunUntil(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds / 0.02f && !done(); i++)
+			Host.RunFrames(1);
 	}
 
 	public static GameObject Find(string name)

@@ -6,8 +6,7 @@ public class WorldRulesTests
 {
 	static void StartRun()
 	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
+		TestGame.Boot();
 		Host.Click("StartButton");
 		Host.RunFrames(20);
 		Assert.True(MenuController.instance.GamePlaying());
@@ -31,8 +30,7 @@ public class WorldRulesTests
 	[Fact]
 	public void PointsShareACellOnlyWithinTheSame15UnitSquareCentredOnTheStart()
 	{
-		TestGame.Start();
-		TestGame.ToMainMenu();
+		TestGame.Boot();
 		GridController grid = GridController.instance;
 		Vector2 centre = new Vector2(7.5f, 7.5f);
 		GridPosition start = grid.realWorldPositionToGridPosition(centre);
