@@ -58,7 +58,7 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height) { Screen.w = width; Screen.h = height; }
 
 		// ---- reading ----
-		// "name: text" for each active object with a TextMesh, then "panel: NAME" for each active
+		// "name: text" for each active object with a visible TextMesh, then "panel: NAME" for each active
 		// object with children that stands at the top or straight under the camera (the menus
 		// travel with it), leaving out bodies (the ship, pooled things) and the camera itself.
 		public static List<string> Show()
@@ -68,7 +68,9 @@ namespace UnityEngine
 			{
 				if (!g.activeInHierarchy) continue;
 				TextMesh t = g.GetComponent<TextMesh>();
-				if (t != null) lines.Add(g.objName + ": " + t.text);
+				Renderer r = g.GetComponent<Renderer>();
+				// A text faded out, switched off or out of the camera's view shows nothing.
+				if (t != null && r.isVisible && r.material.color.a > 0f) lines.Add(g.objName + ": " + t.text);
 			}
 			foreach (GameObject g in Engine.objects)
 			{
