@@ -19,6 +19,8 @@ public static class TestGame
 			GameScenes.Register();
 			registered = true;
 		}
+		if (PrefsPath != null)
+			File.Delete(PrefsPath);
 		PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".txt");
 		Environment.SetEnvironmentVariable("GAME_PREFS", PrefsPath);
 		Host.Reset();
