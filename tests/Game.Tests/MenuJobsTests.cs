@@ -28,12 +28,6 @@ public class MenuJobsTests
 		}
 	}
 
-	static void Press(string button)
-	{
-		Assert.True(Host.Click(button), button);
-		Host.RunFrames(1);
-	}
-
 	static void Drag(string ball, Vector2 to)
 	{
 		Host.SetMouseWorld(At(ball));
@@ -60,11 +54,11 @@ public class MenuJobsTests
 	static void StartRun()
 	{
 		Save.SetRunTurotial(false);
-		Press("StartButton");
+		TestGame.Click("StartButton");
 		Host.RunSeconds(2);
 		Assert.Equal(MenuController.MenuState.GamePlay, MenuController.instance.currentState);
 		if (PauseController.instance.IsPaused())
-			Press("CardResume");
+			TestGame.Click("CardResume");
 	}
 
 	/// <summary>Fires to the ship's left, so the recoil flies it right, until the condition holds.</summary>
@@ -143,13 +137,13 @@ public class MenuJobsTests
 		AudioSource music = MusicController.instance.GetComponent<AudioSource>();
 		Assert.Equal(0.7f, music.volume, 3);
 
-		Press("SoundButton");
+		TestGame.Click("SoundButton");
 		Assert.Equal(0f, music.volume);
 		Assert.False(SFXHUDController.instance.playSFX);
 		Assert.True(Save.GetMute());
 		Assert.False(Shown("SoundOn"));
 
-		Press("SoundButton");
+		TestGame.Click("SoundButton");
 		Host.RunFrames(1);
 		Assert.Equal(0.7f, music.volume, 3);
 		Assert.True(SFXHUDController.instance.playSFX);
@@ -172,19 +166,19 @@ public class MenuJobsTests
 		// 0.8 of the 16:9 layout at the smallest UI scale.
 		Assert.Equal(0.8f, TestGame.Find("Menu").transform.localScale.x, 3);
 
-		Press("HintsToggle");
+		TestGame.Click("HintsToggle");
 		Assert.True(Save.GetHints());
 		Assert.True(Shown("HintsOn"));
 
-		Press("CreditsButton");
+		TestGame.Click("CreditsButton");
 		float start = At("CreditsText").y;
 		Host.RunSeconds(1);
 		Assert.True(At("CreditsText").y > start + 0.5f);
-		Press("CreditsExit");
+		TestGame.Click("CreditsExit");
 		Assert.False(Shown("CreditsText"));
 
 		Save.SetRunTurotial(false);
-		Press("TutorialButton");
+		TestGame.Click("TutorialButton");
 		Assert.True(Save.ShouldRunTutoial());
 		Assert.Equal(MenuController.MenuState.LoadReset, MenuController.instance.currentState);
 	}
@@ -199,7 +193,7 @@ public class MenuJobsTests
 		Assert.Equal("Armor: Level 1", TestGame.Text("ArmorTitle"));
 		Assert.Equal(1f, buy.color.a);
 
-		Press("ArmorBuy");
+		TestGame.Click("ArmorBuy");
 		Assert.Equal(50, Save.GetCurrency());
 		Assert.Equal("50", TestGame.Text("Currency"));
 		Assert.Equal(1, Save.GetUpgradeStage(Upgrades.Armor));
@@ -207,7 +201,7 @@ public class MenuJobsTests
 		Assert.Equal("200", TestGame.Text("ArmorCost"));
 
 		Assert.Equal(0.5f, buy.color.a);
-		Press("ArmorBuy");
+		TestGame.Click("ArmorBuy");
 		Assert.Equal(50, Save.GetCurrency());
 		Assert.Equal(1, Save.GetUpgradeStage(Upgrades.Armor));
 	}
@@ -218,13 +212,13 @@ public class MenuJobsTests
 		TestGame.Boot();
 		Save.AddCurrency(600);
 		Open("StoreButton", "UtilitiesButton");
-		Press("ThrustBuy");
+		TestGame.Click("ThrustBuy");
 		Host.RunFrames(1);
 		Assert.Equal(Utility.thrust, Save.GetCurrentUtility());
 		Assert.Equal(300, Save.GetCurrency());
 		Assert.Same(TestGame.Find("Utility").GetComponent<UtilityButton>().Utilities[(int)Utility.thrust], TestGame.Find("UtilityIcon").GetComponent<SpriteRenderer>().sprite);
 
-		Press("LightWeightBuy");
+		TestGame.Click("LightWeightBuy");
 		Assert.Equal(Utility.thrust, Save.GetCurrentUtility());
 		Assert.Equal(300, Save.GetCurrency());
 	}
@@ -238,15 +232,15 @@ public class MenuJobsTests
 		Assert.Equal("activate", TestGame.Text("NormalSkinButton"));
 		Assert.Equal("buy", TestGame.Text("GalacticWarsSkinButton"));
 
-		Press("GalacticWarsSkinButton");
+		TestGame.Click("GalacticWarsSkinButton");
 		Host.RunFrames(2);
 		Assert.Equal("buy", TestGame.Text("GalacticWarsSkinButton"));
 
-		Press("NormalSkinButton");
+		TestGame.Click("NormalSkinButton");
 		Assert.Equal("active", TestGame.Text("NormalSkinButton"));
 		Assert.Equal(0, Save.GetSkinIndex());
 
-		Press("RestoreButton");
+		TestGame.Click("RestoreButton");
 		Host.RunFrames(2);
 		Assert.Equal("buy", TestGame.Text("GalacticWarsSkinButton"));
 		Assert.Equal("active", TestGame.Text("NormalSkinButton"));
@@ -403,8 +397,8 @@ public class MenuJobsTests
 		Console.SetOut(printed);
 		try
 		{
-			Press("MoreGamesButton");
-			Press("LikeButton");
+			TestGame.Click("MoreGamesButton");
+			TestGame.Click("LikeButton");
 		}
 		finally
 		{

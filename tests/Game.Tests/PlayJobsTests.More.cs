@@ -39,14 +39,14 @@ public partial class PlayJobsTests
 		GameObject[] near = Astroids().Where(a => Distance(a, start) < 9.5f).ToArray();
 		Assert.NotEmpty(near);
 
-		Click("UtilityButton");
+		TestGame.Click("UtilityButton");
 		Assert.Equal(Utility.empty, Save.GetCurrentUtility());
 		Assert.Equal(1, Save.GetUtilitiesUsed());
 		Host.RunSeconds(1);
 		Assert.All(near, a => Assert.False(a.activeSelf));
 		Assert.True(Save.GetTotalAstroidsDestroyed(0) >= near.Length);
 
-		Click("UtilityButton");
+		TestGame.Click("UtilityButton");
 		Assert.Equal(1, Save.GetUtilitiesUsed());
 	}
 
@@ -94,16 +94,16 @@ public partial class PlayJobsTests
 		Host.RunSeconds(0.5f);
 		Assert.Equal(held, (Vector2)Ship().transform.position);
 
-		Click("PauseResume");
+		TestGame.Click("PauseResume");
 		Assert.False(PauseController.instance.IsPaused());
 		Assert.Null(TestGame.Find("PauseTitle"));
 		Host.RunSeconds(0.5f);
 		Assert.True(Ship().transform.position.x > held.x + 1);
 
 		// Retry resets the world: the enemy left beside the ship is gone.
-		Click("PauseButton");
+		TestGame.Click("PauseButton");
 		Place("Kamakazi", 4, 4);
-		Click("PauseRetry");
+		TestGame.Click("PauseRetry");
 		Host.RunSeconds(1);
 		Assert.Equal(MenuController.MenuState.GamePlay, MenuController.instance.currentState);
 		Assert.False(PauseController.instance.IsPaused());
@@ -111,8 +111,8 @@ public partial class PlayJobsTests
 		Assert.Equal("0M", TestGame.Text("Distance"));
 		Assert.DoesNotContain(Active("Kamakazi"), k => Distance(k, start) < 10);
 
-		Click("PauseButton");
-		Click("PauseQuit");
+		TestGame.Click("PauseButton");
+		TestGame.Click("PauseQuit");
 		Assert.Equal(MenuController.MenuState.MainMenu, MenuController.instance.currentState);
 		Assert.True(MenuController.instance.MainMenu.activeSelf);
 		Assert.False(MenuController.instance.HUD.activeSelf);
@@ -154,9 +154,9 @@ public partial class PlayJobsTests
 	{
 		TestGame.Boot();
 		Save.SetRunTurotial(false);
-		Click("OptionsButton");
+		TestGame.Click("OptionsButton");
 		Host.RunSeconds(0.6f);
-		Click("TutorialButton");
+		TestGame.Click("TutorialButton");
 		Assert.True(Save.ShouldRunTutoial());
 		Host.RunSeconds(1);
 		DismissCard("HintCard0");
@@ -207,9 +207,9 @@ public partial class PlayJobsTests
 		Assert.Equal("GameWhole", music.clip.name);
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.35f, music.volume, 3);
-		Click("PauseButton");
+		TestGame.Click("PauseButton");
 		Assert.Equal(0.2f, music.volume, 3);
-		Click("PauseResume");
+		TestGame.Click("PauseResume");
 		Host.RunFrames(1);
 		Assert.Equal(0.35f, music.volume, 3);
 	}
@@ -253,15 +253,15 @@ public partial class PlayJobsTests
 		Assert.Equal(0, MusicController.instance.audio.volume);
 		Assert.Same(TestGame.Find("Utility").GetComponent<UtilityButton>().Utilities[(int)Utility.thrust], TestGame.Find("UtilityIcon").GetComponent<SpriteRenderer>().sprite);
 
-		Click("HighScoreButton");
+		TestGame.Click("HighScoreButton");
 		Host.RunSeconds(0.6f);
 		Assert.Equal("260M", TestGame.Text("HighScoreText"));
-		Click("MissionsButton");
+		TestGame.Click("MissionsButton");
 		Host.RunSeconds(0.6f);
 		Assert.Equal("Collection I", TestGame.Text("Mission0Title"));
-		Click("StoreButton");
+		TestGame.Click("StoreButton");
 		Host.RunSeconds(0.6f);
-		Click("UpgradesButton");
+		TestGame.Click("UpgradesButton");
 		Host.RunSeconds(0.6f);
 		Assert.Equal("Armor: Level 3", TestGame.Text("ArmorTitle"));
 	}

@@ -29,7 +29,7 @@ public partial class PlayJobsTests
 	{
 		Save.SetRunTurotial(false);
 		Save.SetFirstGameHint(true);
-		Click("StartButton");
+		TestGame.Click("StartButton");
 		TestGame.RunUntil(() => MenuController.instance.GamePlaying(), 2);
 		Host.RunFrames(10);
 	}
@@ -38,13 +38,6 @@ public partial class PlayJobsTests
 	{
 		TestGame.Boot();
 		Begin();
-	}
-
-	/// <summary>A click, then the frame in which scripts that run before the menu's mouse read it.</summary>
-	static void Click(string name)
-	{
-		Assert.True(Host.Click(name), name + " is not shown");
-		Host.RunFrames(1);
 	}
 
 	static void Press(KeyCode key)
@@ -62,7 +55,7 @@ public partial class PlayJobsTests
 		Assert.NotNull(TestGame.Find(card));
 		Assert.True(PauseController.instance.IsPaused());
 		Host.RunFrames(1);
-		Click("CardResume");
+		TestGame.Click("CardResume");
 	}
 
 	/// <summary>Moves the ship there 4 units a frame: a very fast flight.</summary>
@@ -137,7 +130,7 @@ public partial class PlayJobsTests
 	{
 		TestGame.Boot();
 		Save.SetRunTurotial(false);
-		Click("StartButton");
+		TestGame.Click("StartButton");
 		Assert.NotNull(TestGame.Find("FadeToBlack"));
 
 		Host.RunSeconds(1);

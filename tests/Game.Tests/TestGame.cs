@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Starts the game as the program does, on a fresh save file in a temporary place and a fixed seed.
@@ -55,6 +56,13 @@ public static class TestGame
 	{
 		for (int i = 0; i < seconds / 0.02f && !done(); i++)
 			Host.RunFrames(1);
+	}
+
+	/// <summary>A click, then the frame in which scripts that run before the menu's mouse read it.</summary>
+	public static void Click(string name)
+	{
+		Assert.True(Host.Click(name), name + " is not shown");
+		Host.RunFrames(1);
 	}
 
 	public static GameObject Find(string name)
