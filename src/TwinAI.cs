@@ -205,7 +205,7 @@ public class TwinAI : MonoBehaviour
         // destroyed as well.
         if (!bottomHead.activeInHierarchy && !topHead.activeInHierarchy)
         {
-            gameObject.SetActive(false);
+            objectTracker.DestroyObject();
         }
         if (!bottomHead.activeInHierarchy)
         {

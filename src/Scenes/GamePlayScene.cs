@@ -40,7 +40,10 @@ public static class GamePlayScene
 		GameObject audioCenter = GameScenes.Make("AudioCenter", null, 7.5f, 7.5f);
 		audioCenter.AddComponent<AudioSource>();
 		audioCenter.AddComponent<SFXHUDController>();
-		audioCenter.AddComponent<PlayerSFXController>();
+		// Each controller writes its own volume to its source every frame, so each has its own.
+		GameObject playerSound = GameScenes.Make("PlayerSFX", null, 7.5f, 7.5f);
+		playerSound.AddComponent<AudioSource>();
+		playerSound.AddComponent<PlayerSFXController>();
 
 		// ---- GameController, at the ship's start: Stats measures the distance and SectorBoarders
 		// the sector rings from here. Its MenuController comes with the HUD, after it. ----

@@ -14,10 +14,12 @@ public static class MainMenuScene
 
 		GameScenes.Make("ChartBoost", null, 0, 0).AddComponent<ChartBoost>();
 
+		// Where the GamePlay camera stands, which shows the loading screen once GamePlay is loaded.
 		GameObject cameraObject = GameScenes.Make("LoadingCamera", null, 0, 0);
-		cameraObject.transform.position = new Vector3(0, 0, -10);
+		cameraObject.transform.position = new Vector3(7.5f, 7.5f, -10);
 		cameraObject.tag = "MainCamera";
 		Camera camera = cameraObject.AddComponent<Camera>();
+		camera.orthographicSize = 10;
 
 		GameObject music = GameScenes.Make("MusicController", null, 0, 0);
 		AudioSource musicSource = music.AddComponent<AudioSource>();
@@ -26,7 +28,7 @@ public static class MainMenuScene
 		musicController.menuLoop = Host.NewClip("MenuLoop", 60f);
 		musicController.gameWhole = Host.NewClip("GameWhole", 180f);
 
-		SpriteRenderer screen = GameScenes.Picture("LoadingScreen", null, 0, 0);
+		SpriteRenderer screen = GameScenes.Picture("LoadingScreen", null, 7.5f, 7.5f);
 		LoadingScreen loadingScreen = screen.gameObject.AddComponent<LoadingScreen>();
 		loadingScreen.mainCamera = camera;
 		loadingScreen.logo = GameScenes.Picture("LoadingLogo", screen.gameObject, 0, 1).gameObject;

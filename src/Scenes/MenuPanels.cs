@@ -41,7 +41,7 @@ public static class MenuPanels
 		sponsor.like = Button("LikeButton", sponsor.gameObject, 0.6f, 0, "Like");
 		sponsor.gameObject.AddComponent<SoldaRioItems>().items = new GameObject[] { sponsor.moreGames.gameObject, sponsor.like.gameObject };
 
-		main.tittle = Text("Title", root, 0, 0.8f * h, "Space Junk").gameObject;
+		main.tittle = GameScenes.Picture("Title", root, 0, 0.8f * h).gameObject;
 		main.currencyContainter = Make("CurrencyContainer", root, -w, 0.8f * h);
 		main.currency = Text("Currency", main.currencyContainter, 1.5f, 0, "").gameObject;
 		main.starContainer = Make("StarContainer", root, -w, -0.8f * h);

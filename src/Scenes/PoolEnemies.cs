@@ -45,7 +45,7 @@ public static class PoolEnemies
 		turretAI.bulletRate = 1.5f;
 		turretAI.turretSfx = Host.NewClip("TurretShot", 0.3f);
 		turret.AddComponent<HealthExplosion>().healthExplosion = PoolPrefabs.Picture("HealthExplosion", turret);
-		PoolPrefabs.Pool(turret, 20);
+		PoolPrefabs.Pool(turret, 40);
 
 		// ---- FlyTrap: the jaw parts take the hits; the trap is gone once all four are ----
 		GameObject flyTrap = Hostile("FlyTrap", "CommonEnemy", Enemy.FlyTrap, 0, 0, null);
@@ -60,7 +60,7 @@ public static class PoolEnemies
 		flyTrapController.bottomToung = GameScenes.Make("BottomToung", flyTrap, 0, 0).transform;
 		flyTrapController.shipRange = 5;
 		flyTrapController.reelIn = Host.NewClip("ReelIn", 1);
-		PoolPrefabs.Pool(flyTrap, 20);
+		PoolPrefabs.Pool(flyTrap, 30);
 
 		// ---- Arbalest: steers at the ship and shoots from its nose ----
 		GameObject arbalest = Hostile("Arbalest", "CommonEnemy", Enemy.Arbalest, 4, 10, explosion);
@@ -94,7 +94,7 @@ public static class PoolEnemies
 		gyreAI.forwardSpeed = 10;
 		gyreAI.shipToClamp = 2;
 		gyreAI.shipAwayClamp = 6;
-		PoolPrefabs.Pool(gyre, 10);
+		PoolPrefabs.Pool(gyre, 30);
 
 		TwinHead();
 		DragonSnake();
@@ -159,6 +159,7 @@ public static class PoolEnemies
 		twin.AddComponent<PauseRigidBody>();
 
 		TwinAI twinAI = twin.AddComponent<TwinAI>();
+		twinAI.objectTracker = twin.GetComponent<ObjectTracker>();
 		twinAI.center = GameScenes.Make("Center", twin, 0, 0);
 		twinAI.right = GameScenes.Make("Right", twin, 0.7f, 0);
 		twinAI.left = GameScenes.Make("Left", twin, -0.7f, 0);
@@ -205,7 +206,7 @@ public static class PoolEnemies
 		twinAI.topCollision = Collision(twinAI.topHead, twinAI, bottomCollider, beamCollider);
 		twinAI.bottomCollision = Collision(twinAI.bottomHead, twinAI, topCollider, beamCollider);
 		twinAI.beamCollision = Collision(twinAI.twinBeam, twinAI, topCollider, bottomCollider);
-		PoolPrefabs.Pool(twin, 10);
+		PoolPrefabs.Pool(twin, 20);
 	}
 
 	static GameObject TwinPart(string name, GameObject twin, float y, int hp, float shipDamage)

@@ -35,10 +35,10 @@ public static class PoolPrefabs
 
 		// ---- asteroids (tutorial: Astroid_0) and wall rocks ----
 		// Amounts cover the cells GridController keeps awake (a 40 unit reach) at full speed.
-		GameObject[] small = { Pool(Astroid("Astroid_0", 0.6f, 1, 2, debris), 160), Pool(Astroid("Astroid_1", 0.7f, 1, 2, debris), 160), Pool(Astroid("Astroid_2", 0.5f, 1, 2, debris), 160) };
-		GameObject[] medium = { Pool(Astroid("Astroid_3", 1.2f, 3, 5, debris), 70) };
+		GameObject[] small = { Pool(Astroid("Astroid_0", 0.6f, 1, 2, debris), 200), Pool(Astroid("Astroid_1", 0.7f, 1, 2, debris), 200), Pool(Astroid("Astroid_2", 0.5f, 1, 2, debris), 200) };
+		GameObject[] medium = { Pool(Astroid("Astroid_3", 1.2f, 3, 5, debris), 100) };
 		GameObject[] big = { Pool(Astroid("Astroid_4", 2, 6, 10, debris), 20) };
-		GameObject[] walls = { Pool(Astroid("WallAstroid", 1, 8, 5, debris), 100) };
+		GameObject[] walls = { Pool(Astroid("WallAstroid", 1, 8, 5, debris), 200) };
 
 		// The turret's death effect blows up the rock it stood on.
 		GameObject turretExplosion = Explosion("TurretExplosion", 6);
@@ -56,7 +56,7 @@ public static class PoolPrefabs
 		money.moneyPices = new GameObject[] { coin };
 		money.pickUpSfx = pickUp;
 		money.objectTracker = junkMoney.GetComponent<ObjectTracker>();
-		Pool(junkMoney, 40);
+		Pool(junkMoney, 60);
 
 		GameObject increaseHealth = Pickup("IncreaseHealth", arrow, false);
 		increaseHealth.AddComponent<ParticleController>().particles = pickupEffect;
@@ -65,7 +65,7 @@ public static class PoolPrefabs
 		health.healthIncrease = 20;
 		health.pickUpSfx = pickUp;
 		health.objectTracker = increaseHealth.GetComponent<ObjectTracker>();
-		Pool(increaseHealth, 40);
+		Pool(increaseHealth, 60);
 
 		// PowerUpController's numbers: 0 piercing, 2 stealth, 3 wrecking ball, 4 rammer, 5 double shot.
 		string[] powerUps = { "everlastpowerup", "stealthpowerup", "ballnchainepowerup", "RammerPowerup", "doubleshotpowerup" };
@@ -90,7 +90,7 @@ public static class PoolPrefabs
 		Pool(hintPrefab, 1);
 
 		// ---- bullets and bombs ----
-		Pool(Bullet("Bullet"), 60);
+		Pool(Bullet("Bullet"), 80);
 		Pool(Bullet("DoubleBullet"), 80);
 		Pool(Bullet("PiercingBullet"), 40);
 		// On the Default layer: the ship ignores the Bullet layer. Its Health (before the
@@ -322,7 +322,7 @@ public static class PoolPrefabs
 		sounds.explosionAstroid2 = Host.NewClip("ExplosionAstroid2", 0.5f);
 		sounds.explosionAstroid3 = Host.NewClip("ExplosionAstroid3", 0.5f);
 		sounds.explosionAstroid4 = Host.NewClip("ExplosionAstroid4", 0.5f);
-		return Particle(prefab, 50);
+		return Particle(prefab, 150);
 	}
 
 	/// <summary>

@@ -22,6 +22,7 @@ namespace UnityEngine
 			{
 				root = CloneTree(src, null, map, pairs);
 				root.objName = src.objName + "(Clone)";
+				root.copy = true;
 				root.transform.lpos = place ? position : src.transform.position;
 				root.transform.lrot = place ? rotation : src.transform.rotation;
 				foreach (var p in pairs)

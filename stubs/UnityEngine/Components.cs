@@ -51,8 +51,10 @@ namespace UnityEngine
 			{
 				Camera cam = Camera.main;
 				if (!enabled || cam == null || !go.activeInHierarchy) return false;
+				// A point on the edge of the view counts as in it, whatever the rounding.
+				const float edge = 0.001f;
 				Vector3 v = cam.WorldToViewport(transform.position);
-				return v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
+				return v.x >= -edge && v.x <= 1f + edge && v.y >= -edge && v.y <= 1f + edge;
 			}
 		}
 

@@ -11,6 +11,7 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true;
 		internal bool templateRoot;   // made by Host.NewPrefab: outside the scene
 		internal bool persistent;     // DontDestroyOnLoad
+		internal bool copy;           // made by Instantiate
 
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }

@@ -60,7 +60,7 @@ namespace UnityEngine
 		// ---- reading ----
 		// "name: text" for each active object with a visible TextMesh, then "panel: NAME" for each active
 		// object with children that stands at the top or straight under the camera (the menus
-		// travel with it), leaving out bodies (the ship, pooled things) and the camera itself.
+		// travel with it), leaving out bodies (the ship), copies (pooled things) and the camera itself.
 		public static List<string> Show()
 		{
 			var lines = new List<string>();
@@ -76,7 +76,7 @@ namespace UnityEngine
 			{
 				Transform parent = g.transform.parentT;
 				if (g.transform.kids.Count > 0 && g.activeInHierarchy && (parent == null || parent.go.GetComponent<Camera>() != null)
-					&& g.GetComponent<Rigidbody2D>() == null && g.GetComponent<Camera>() == null) lines.Add("panel: " + g.objName);
+					&& !g.copy && g.GetComponent<Rigidbody2D>() == null && g.GetComponent<Camera>() == null) lines.Add("panel: " + g.objName);
 			}
 			return lines;
 		}

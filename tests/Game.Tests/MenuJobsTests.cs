@@ -28,17 +28,6 @@ public class MenuJobsTests
 		}
 	}
 
-	static void Drag(string ball, Vector2 to)
-	{
-		Host.SetMouseWorld(At(ball));
-		Host.SetKey(KeyCode.Mouse0, true);
-		Host.RunFrames(1);
-		Host.SetMouseWorld(to);
-		Host.RunFrames(1);
-		Host.SetKey(KeyCode.Mouse0, false);
-		Host.RunFrames(1);
-	}
-
 	/// <summary>The leaderboard rows shown, as place, name, score.</summary>
 	static List<string[]> Rows()
 	{
@@ -96,10 +85,10 @@ public class MenuJobsTests
 		Assert.True(Host.Click("SplashScreen"));
 		GameObject loadingScreen = TestGame.Find("LoadingScreen");
 		HashSet<string> loadingTexts = new HashSet<string>();
-		for (int i = 0; i < 20; i++)
+		for (int i = 0; i < 100 && !SpawnPool.instance.doneLoading; i++)
 		{
-			loadingTexts.Add(TestGame.Text("LoadingText"));
-			Host.RunFrames(2);
+			loadingTexts.Add(Host.Show().Single(line => line.StartsWith("LoadingText: ")));
+			Host.RunFrames(1);
 		}
 		Assert.True(loadingTexts.Count >= 2, string.Join(" | ", loadingTexts));
 		Assert.True(SpawnPool.instance.doneLoading);
@@ -156,9 +145,9 @@ public class MenuJobsTests
 	{
 		TestGame.Boot();
 		Open("OptionsButton");
-		Drag("MusicBall", (At("MusicLeft") + At("MusicRight")) / 2);
-		Drag("SfxBall", At("SfxLeft") - new Vector2(1, 0));
-		Drag("ScaleBall", At("ScaleLeft") - new Vector2(1, 0));
+		TestGame.Drag("MusicBall", (At("MusicLeft") + At("MusicRight")) / 2);
+		TestGame.Drag("SfxBall", At("SfxLeft") - new Vector2(1, 0));
+		TestGame.Drag("ScaleBall", At("ScaleLeft") - new Vector2(1, 0));
 		Assert.Equal(0.5f, Save.GetVolume(), 3);
 		Assert.Equal(0.35f, MusicController.instance.GetComponent<AudioSource>().volume, 3);
 		Assert.Equal(0f, Save.GetSFXVolume());

@@ -36,6 +36,31 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
+	public void ATwinHeadWhoseHeadsAreShotCountsOneTwinHeadKillAndLeavesTheGrid()
+	{
+		StartRun();
+		GameObject twin = Place("TwinHead", 10, 10);
+		SpawnableGameObject record = twin.GetComponent<ObjectTracker>().spawnableGameObject;
+		TwinAI twinAI = twin.GetComponent<TwinAI>();
+		for (int i = 0; i < 50 && twin.activeSelf; i++)
+		{
+			foreach (GameObject head in new GameObject[] { twinAI.topHead, twinAI.bottomHead })
+			{
+				if (!head.activeInHierarchy)
+					continue;
+				GameObject bullet = SpawnPool.instance.Get("Bullet");
+				bullet.transform.position = head.transform.position;
+				bullet.SetActive(true);
+			}
+			Host.RunFrames(1);
+		}
+		Assert.False(twin.activeSelf);
+		Assert.Equal(1, Stats.instance.GetTotalEnemiesDestroyed());
+		Assert.Equal(1, Save.GetEnemiesDestroy(0, Enemy.TwinHead));
+		Assert.False(record.gridBox.HasGameObjectKey(record.key));
+	}
+
+	[Fact]
 	public void AJunkPieceThatGoesAwayLeavesTheRadarToTheNextNearest()
 	{
 		StartRun();

@@ -36,6 +36,7 @@ public partial class PlayJobsTests
 		TestGame.Boot();
 		Save.SetUtility(Utility.bomb);
 		Begin();
+		Place(NormalSpawnScript.instance.MedAstroids[0].name, 4, 0);
 		GameObject[] near = Astroids().Where(a => Distance(a, start) < 9.5f).ToArray();
 		Assert.NotEmpty(near);
 
@@ -202,6 +203,14 @@ public partial class PlayJobsTests
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.35f, music.volume, 3);
 		Assert.Equal(0.2f, TestGame.Find("AudioCenter").audio.volume, 3);
+
+		// The effects volume chosen in Options holds once Options is closed.
+		TestGame.Click("OptionsButton");
+		Host.RunSeconds(0.5f);
+		TestGame.Drag("SfxBall", ((Vector2)TestGame.Find("SfxLeft").transform.position + (Vector2)TestGame.Find("SfxRight").transform.position) / 2);
+		TestGame.Click("BackButton");
+		Host.RunSeconds(1);
+		Assert.Equal(0.4f, TestGame.Find("AudioCenter").audio.volume, 3);
 
 		Begin();
 		Assert.Equal("GameWhole", music.clip.name);

@@ -65,6 +65,18 @@ public static class TestGame
 		Host.RunFrames(1);
 	}
 
+	/// <summary>Presses on a slider's ball, moves the mouse to the world point and lets go.</summary>
+	public static void Drag(string ball, Vector2 to)
+	{
+		Host.SetMouseWorld(Find(ball).transform.position);
+		Host.SetKey(KeyCode.Mouse0, true);
+		Host.RunFrames(1);
+		Host.SetMouseWorld(to);
+		Host.RunFrames(1);
+		Host.SetKey(KeyCode.Mouse0, false);
+		Host.RunFrames(1);
+	}
+
 	public static GameObject Find(string name)
 	{
 		return GameObject.Find(name);
