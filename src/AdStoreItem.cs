@@ -76,6 +76,8 @@ public class AdStoreItem : MonoBehaviour {
 				buttonText.text = "view ad";
 				if(buy.IsMouseDown())
 				{
+					// Both ad items share the one delegate, so the item showing the ad takes it.
+					UnityAds.setVideoCompletedDelegate(UnityAdsVideoCompleted);
 					switch(adType)
 					{
 						case AdType.JunkPices:

@@ -105,7 +105,11 @@ public class App42FaceBook:MonoBehaviour,App42CallBack
 	{
 		print ("Result: "+result.Text);
 		var dict = Json.Deserialize(result.Text) as IDictionary;
-		// Throws if the response has no name field.
+		// A failed request or one without a name ends like a cancelled login.
+		if(dict == null || !dict.Contains("name")){
+			LoadingNotification.instance.Dismiss();
+			return;
+		}
 		setUser(dict["name"].ToString());
 		if(loadPublicHighScores || loadFriendsHighScores || submitHighScores)
 		{

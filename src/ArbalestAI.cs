@@ -137,6 +137,9 @@ public class ArbalestAI : MonoBehaviour {
 			}
 			time = bulletRate;
 			GameObject tempBullet = spawnPool.Get("EnemyBullet");
+			// Every enemy bullet is in flight: this shot is skipped.
+			if (tempBullet == null)
+				return;
 			tempBullet.transform.position = bulletDirection.position;
 			tempBullet.SetActive(true);
 			tempBullet.rigidbody2D.AddForce (shootingDirection * bulletForce);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BossFIghtEnd : MonoBehaviour {
+public class BossFightEnd : MonoBehaviour {
 	public Enemy enemy;
 	/// <summary>
 	/// Skips reporting while the pool is still loading, because disabling pooled objects at load

@@ -246,7 +246,7 @@ public class BreathingAI : MonoBehaviour
 		{
 			if(pieces[u] != null && u != pieces.Length-1 && breathing)
 			{
-				if(pieces[u].GetComponent<BreathingPieceAI>().breathing)
+				if(!pieces[u].GetComponent<BreathingPieceAI>().breathing)
 				{
 					pieces[u].GetComponent<BreathingPieceAI>().breathing = true;
 				}
@@ -298,8 +298,8 @@ public class BreathingAI : MonoBehaviour
 		rayCastDirection *= 100;
 		rightPosition = rightCannon.transform.position;
 		leftPosition = leftCannon.transform.position;
-		rightDistance = Vector3.Distance(rightPosition, player.transform.position);
-		leftDistance = Vector3.Distance(leftPosition, player.transform.position);
+		rightDistance = Vector3.Distance(rightPosition, playerPosition);
+		leftDistance = Vector3.Distance(leftPosition, playerPosition);
 	}
 
 	/// <summary>

@@ -110,14 +110,14 @@ public class CameraController : MonoBehaviour {
 			// When the camera is more than half a tile (20.48) past the main tile's center, the
 			// x-neighbour becomes the main tile and offset moves one tile.
 			if(displacement.x > 20.48f){
-				offset += new Vector2(-40.96f, 0);
+				offset += new Vector3(-40.96f, 0);
 				
 				GameObject temp = farBackground;
 				farBackground = otherBackground[1];
 				otherBackground[1] = temp;
 			}
 			if(displacement.x < -20.48f){
-				offset += new Vector2(40.96f, 0);
+				offset += new Vector3(40.96f, 0);
 				
 				GameObject temp = farBackground;
 				farBackground = otherBackground[1];
@@ -126,7 +126,7 @@ public class CameraController : MonoBehaviour {
 			// A y wrap swaps the main tile with the y-neighbour and also swaps slots 0 and 1, so
 			// slot 1 stays on the same row as the main tile.
 			if(displacement.y > 20.48f){
-				offset += new Vector2(0, -40.96f);
+				offset += new Vector3(0, -40.96f);
 			
 				GameObject temp = farBackground;
 				farBackground = otherBackground[2];
@@ -137,7 +137,7 @@ public class CameraController : MonoBehaviour {
 				
 			}
 			if(displacement.y < -20.48f){
-				offset += new Vector2(0, 40.96f);
+				offset += new Vector3(0, 40.96f);
 			
 				GameObject temp = farBackground;
 				farBackground = otherBackground[2];
@@ -178,21 +178,21 @@ public class CameraController : MonoBehaviour {
 			}
 			
 			if(displacement2.x > 20.48f){
-				offset2 += new Vector2(-40.96f, 0);
+				offset2 += new Vector3(-40.96f, 0);
 				
 				GameObject temp = closeBackground;
 				closeBackground = otherCloseBackground[1];
 				otherCloseBackground[1] = temp;
 			}
 			if(displacement2.x < -20.48f){
-				offset2 += new Vector2(40.96f, 0);
+				offset2 += new Vector3(40.96f, 0);
 				
 				GameObject temp = closeBackground;
 				closeBackground = otherCloseBackground[1];
 				otherCloseBackground[1] = temp;
 			}
 			if(displacement2.y > 20.48f){
-				offset2 += new Vector2(0, -40.96f);
+				offset2 += new Vector3(0, -40.96f);
 				
 				GameObject temp = closeBackground;
 				closeBackground = otherCloseBackground[2];
@@ -203,7 +203,7 @@ public class CameraController : MonoBehaviour {
 				
 			}
 			if(displacement2.y < -20.48f){
-				offset2 += new Vector2(0, 40.96f);
+				offset2 += new Vector3(0, 40.96f);
 				
 				GameObject temp = closeBackground;
 				closeBackground = otherCloseBackground[2];

@@ -38,7 +38,12 @@ public class CurrencyDeathAnimation : MonoBehaviour {
 	void OnEnable()
 	{
 		runOnce = true;
+		// Coins still in flight when the panel went away are dropped with their speeds and times.
+		foreach(Transform pice in Pices)
+			Destroy(pice.gameObject);
 		Pices = new List<Transform>();
+		Speed.Clear();
+		time.Clear();
 		currencyText = currency.GetComponent<TextMesh>();
 		hudCrrencyText = hudCurrency.GetComponent<TextMesh>();
 

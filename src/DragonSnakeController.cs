@@ -72,6 +72,9 @@ public class DragonSnakeController : MonoBehaviour {
 		transform.localPosition = headStarting;
 		rigidbody2D.isKinematic = false;
 
+		for(int i = 0 ; i < allParts.Length;i++){
+			allParts[i].transform.localPosition = partsStartingPosition[i];
+		}
 
 		for(int i = 0 ; i < healthParts.Count;i++){
 			healthParts[i].SetActive(true);

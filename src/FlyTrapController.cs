@@ -71,6 +71,7 @@ public class FlyTrapController : MonoBehaviour {
 		rightClap.SetActive(true);
 		leftClap.SetActive(true);
 		caught = false;
+		time = 0;
 		toung.transform.localScale = new Vector3(1,0,1);
 	}
 
@@ -126,7 +127,7 @@ public class FlyTrapController : MonoBehaviour {
 
 	void ToungAnimation(){
 		// time climbs at four times real time, so the tongue extends over a quarter second before
-		// reeling starts; it is never reset on re-enable.
+		// reeling starts; OnEnable sets it back to 0.
 		time += Time.deltaTime * 4.0f;
 		float dist;
 		if (time < 1) {

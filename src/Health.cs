@@ -347,7 +347,7 @@ public class Health : MonoBehaviour {
 			breathingAI.PieceDestroyed();
 			breathingPieceAI.PutBackInSpawnPool();
 		}
-		if(transform.name.Substring(0, 1).Equals("B")){
+		else if(transform.name.Substring(0, 1).Equals("B")){
 			if(transform.name.Substring(0, 8).Equals("Breathin")){
 				breathingPieceAI = (BreathingPieceAI)transform.GetComponent("BreathingPieceAI");
 				if(breathingPieceAI != null){

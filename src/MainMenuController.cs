@@ -270,8 +270,7 @@ public class MainMenuController : MonoBehaviour {
 			break;
 	        case State.fadeIn:
 			animatior.SetBool("Start", true);
-			// time is not cleared on leaving fadeIn, so SwitchMenuDelay's first wait starts from
-			// leftover time.
+			// SwitchMenuDelay counts on subMenuTime, so this wait does not shorten its own.
 			time += Time.deltaTime;
 			if (time > .3f)
 			{
@@ -564,14 +563,14 @@ public class MainMenuController : MonoBehaviour {
 	/// hides every panel and shows only the queued one. An unknown name leaves them all hidden.
 	/// </summary>
 	private void SwitchMenuDelay(){
-		// While nothing is queued, time is left untouched here, so it does not build up between
-		// switches.
+		// While nothing is queued, subMenuTime is left untouched here, so it does not build up
+		// between switches.
 		if (!currentSubMenu.Equals(nextSubMenu))
 		{
-			time += Time.deltaTime;
-			if (time > 0.4f)
+			subMenuTime += Time.deltaTime;
+			if (subMenuTime > 0.4f)
 			{
-				time = 0;
+				subMenuTime = 0;
 				//Deactivate the current sub menu
 				store.SetActive(false);
 				upgradeStore.SetActive(false);

@@ -41,6 +41,7 @@ public class MegaBullet : MonoBehaviour {
         spriteRenderer.sprite = rego;
         exploding = false;
         start = false;
+        currentTime = 0;
         gameObject.transform.localScale = new Vector3(0.135f, 0.135f, 1);
         // Explode destroys the Rigidbody2D, so a reused bullet adds one back here.
         if(rigidbody2D == null) {

@@ -42,6 +42,7 @@ public class MenuMouseController : MonoBehaviour {
 			{
 				mouseClicked.SetMouseExit();
 				mouseClicked.SetMouseUp();
+				mouseClicked = null;
 			}
 		}
 	}

@@ -135,11 +135,11 @@ public class MusicController : MonoBehaviour
 			
 			if (audio.clip != menuLoop){
 				// Non-menu tracks restart 30 seconds in; the next restart is scheduled 3 seconds
-				// before the clip's full length.
+				// before the clip ends.
 				audio.time = 30;
 			}
 			
-			float _secondsToWait = audio.clip.length - 3.0f;
+			float _secondsToWait = audio.clip.length - audio.time - 3.0f;
 			audio.Play ();
 			StartCoroutine (GameMusic (gameMusic, _secondsToWait));
 		}

@@ -88,6 +88,8 @@ public class PartDamageManager : MonoBehaviour {
 				}	
 		healthPartList [0].gameObject.SetActive (false);
 		healthPartList.RemoveAt (0);
+		// The snapshots move up with the parts, so each part keeps its own.
+		System.Array.Copy (lastHealth, 1, lastHealth, 0, lastHealth.Length - 1);
 	}
 	public bool IsDead(){
 		return dead;

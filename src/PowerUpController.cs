@@ -366,6 +366,7 @@ public class PowerUpController : MonoBehaviour
 				junkRadar = false;
 				moneyMag = false;
 				healthMag = false;
+				lightWeight = false;
 			}
 		}
 

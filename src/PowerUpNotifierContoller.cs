@@ -103,6 +103,8 @@ public class PowerUpNotifierContoller : MonoBehaviour {
 	/// </summary>
 	private IEnumerator LoadText()
 	{
+		// The request is read once here, so one made while the card loads waits its turn.
+		int loading = foundPowerUp;
 		//uses the index that was sent to get the right strings to right text mesh
 		if(GameSaveManager.instance.ShouldRunTutoial())
 		{	
@@ -123,25 +125,25 @@ public class PowerUpNotifierContoller : MonoBehaviour {
 		checkBoxCollider.enabled = false;
 		// Any value other than 10 is used as an index into powerUpArray and powerUpSprites, so it
 		// must be 0 to 6.
-		if(foundPowerUp != 10)
+		if(loading != 10)
 		{
 			powerUpNotification.SetActive(true);
-			titleText.text = powerUpArray[foundPowerUp].GetTitle();
-			line1Text.text = powerUpArray[foundPowerUp].GetLine1();
+			titleText.text = powerUpArray[loading].GetTitle();
+			line1Text.text = powerUpArray[loading].GetLine1();
 			
 			yield return null;
 			
-			line2Text.text = powerUpArray[foundPowerUp].GetLine2();
-			line3Text.text = powerUpArray[foundPowerUp].GetLine3();
+			line2Text.text = powerUpArray[loading].GetLine2();
+			line3Text.text = powerUpArray[loading].GetLine3();
 			
 			yield return null;
 			
-			line4Text.text = powerUpArray[foundPowerUp].GetLine4();
-			line5Text.text = powerUpArray[foundPowerUp].GetLine5();
+			line4Text.text = powerUpArray[loading].GetLine4();
+			line5Text.text = powerUpArray[loading].GetLine5();
 			
 			yield return null;
 			
-			powerUpSprite.sprite = powerUpSprites[foundPowerUp];
+			powerUpSprite.sprite = powerUpSprites[loading];
 		}
 		else
 		{
@@ -151,8 +153,9 @@ public class PowerUpNotifierContoller : MonoBehaviour {
 		}
 		PauseController.instance.Pause();
 		// Clearing the request before the state leaves Loading keeps Update from loading the same
-		// card again once it is back to Idle.
-		foundPowerUp = -1;
+		// card again once it is back to Idle; a newer request is kept.
+		if(foundPowerUp == loading)
+			foundPowerUp = -1;
 		time = 0;
 		state = State.Down;
 	}

@@ -129,6 +129,9 @@ public class SingleTwinHeadAI : MonoBehaviour {
 		if (time <= 0) {
 			time = bulletRate;
 			GameObject bul = spawnPool.Get ("EnemyBullet");
+			// Every enemy bullet is in flight: this shot is skipped.
+			if (bul == null)
+				return;
 			
 			bul.transform.position = frontOfShip.transform.position;
 			bul.SetActive (true);

@@ -89,7 +89,7 @@ public class SpawnableGameObject {
 	public void MakeSleep() {
 		if(gameObject != null) {
 			// Transform and velocity are saved before deactivation so MakeAwake can restore them;
-			// clearing gameObject makes the next wake take an instance from the pool.
+			// clearing gameObject and its script makes the next wake take an instance from the pool.
 			position = gameObject.transform.position;
 			rotation = gameObject.transform.rotation;
 			
@@ -99,6 +99,7 @@ public class SpawnableGameObject {
 			
 			gameObject.SetActive(false);
 			gameObject = null;
+			onEnableScript = null;
 		}
 	}
 	

@@ -64,6 +64,9 @@ public class TestAi : MonoBehaviour
 			time = bulletRate;
 			
 			GameObject bullet = SpawnPool.instance.Get("EnemyBullet");
+			// Every enemy bullet is in flight: this shot is skipped.
+			if (bullet == null)
+				return;
 			
 			bullet.transform.position = bulletSpawn.transform.position;
 			bullet.SetActive(true);

@@ -111,6 +111,9 @@ public class Turret : MonoBehaviour
 			// Pooled bullet: position is set before it is activated so it does not appear at its
 			// old spot for a frame.
 			GameObject enemyBullet = spawnPool.Get ("EnemyBullet");
+			// Every enemy bullet is in flight: this shot is skipped.
+			if (enemyBullet == null)
+				return;
 			enemyBullet.transform.position = bulletSpawnPoint.position;
 			enemyBullet.SetActive (true);
 			enemyBullet.rigidbody2D.AddForce (direction * bulletForce);

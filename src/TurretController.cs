@@ -184,11 +184,10 @@ public class TurretController : MonoBehaviour
 				upgradeOneTurret.SetActive(false);
 				upgradeTwoTurret.SetActive(false);
 				upgradeThreeTurret.SetActive(false);
-				// These four lines repeat the ones above; the P turrets are not switched off here.
-				upgradeTurret.SetActive(false);
-				upgradeOneTurret.SetActive(false);
-				upgradeTwoTurret.SetActive(false);
-				upgradeThreeTurret.SetActive(false);
+				upgradeTurretP.SetActive(false);
+				upgradeOneTurretP.SetActive(false);
+				upgradeTwoTurretP.SetActive(false);
+				upgradeThreeTurretP.SetActive(false);
 				upgradeNumber = -1;					
 		}
 	}

@@ -203,6 +203,7 @@ public class TutorialController : MonoBehaviour {
 	/// </summary>
 	public void Reset(){
 		state = State.showClick;
+		time = 1;
 		distanceArrow.SetActive (false);
 		moneyArrow.SetActive (false);
 	}

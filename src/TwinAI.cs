@@ -364,8 +364,8 @@ public class TwinAI : MonoBehaviour
         targetDistance = Vector3.Distance(playerPosition, transform.position);
         rightPosition = right.transform.position;
         leftPosition = (Vector2)left.transform.position;
-        rightDistance = Vector3.Distance(rightPosition, player.transform.position);
-        leftDistance = Vector3.Distance(leftPosition, player.transform.position);
+        rightDistance = Vector3.Distance(rightPosition, playerPosition);
+        leftDistance = Vector3.Distance(leftPosition, playerPosition);
     }
 
     private void SplitMode()

@@ -94,7 +94,7 @@ public class TwinCollision : MonoBehaviour
 				}
 			}
 
-			else
+			else if(collisions.Count < 1)
 			{
 				uncommonIntersection = false;
 			}

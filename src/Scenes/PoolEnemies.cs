@@ -400,7 +400,7 @@ public static class PoolEnemies
 	{
 		GameObject boss = PoolPrefabs.Prefab(name, "RareEnemy", null);
 		boss.AddComponent<BossFightStart>().enemy = enemy;
-		boss.AddComponent<BossFIghtEnd>().enemy = enemy;
+		boss.AddComponent<BossFightEnd>().enemy = enemy;
 		boss.AddComponent<ShakeCamera>().boss = true;
 		return boss;
 	}

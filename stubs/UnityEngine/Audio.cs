@@ -14,6 +14,7 @@ namespace UnityEngine
 	{
 		bool playing;
 		double startTime;
+		float seek;
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
@@ -28,15 +29,16 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!isPlaying) return 0f;
+				if (!isPlaying) return seek;
 				double t = Engine.time - startTime;
 				return (float)(loop && clip.length > 0f ? t % clip.length : t);
 			}
-			set { startTime = Engine.time - value; }
+			// Set on a stopped source, the next Play starts there.
+			set { if (isPlaying) startTime = Engine.time - value; else seek = value; }
 		}
 
-		public void Play() { playing = true; startTime = Engine.time; }
-		public void Stop() { playing = false; }
+		public void Play() { playing = true; startTime = Engine.time - seek; seek = 0f; }
+		public void Stop() { playing = false; seek = 0f; }
 		public void PlayOneShot(AudioClip clip) { }
 
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map)

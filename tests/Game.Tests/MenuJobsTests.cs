@@ -18,13 +18,14 @@ public class MenuJobsTests
 	static string[] OpenPanels() => Panels.Where(panel => Shown(panel + "Title")).ToArray();
 	static Vector2 At(string name) => TestGame.Find(name).transform.position;
 
-	/// <summary>Clicks each button in turn and waits for the menu to swap its panel.</summary>
+	/// <summary>Clicks each button in turn and waits for the menu to swap its panel (0.4 s) and
+	/// the page to flicker in (0.35 s).</summary>
 	static void Open(params string[] buttons)
 	{
 		foreach (string button in buttons)
 		{
 			Assert.True(Host.Click(button), button);
-			Host.RunSeconds(0.5f);
+			Host.RunSeconds(0.8f);
 		}
 	}
 
