@@ -73,4 +73,68 @@ public partial class PlayJobsTests
 		near.SetActive(false);
 		Assert.True(powerUps.JunkRadar(far));
 	}
+
+	[Fact]
+	public void AMegaBulletTakenAgainFromThePoolBurnsItsWholeFuse()
+	{
+		StartRun();
+		GameObject mega = null;
+		for (int shot = 0; shot < 2; shot++)
+		{
+			mega = SpawnPool.instance.Get("Mega Bullet");
+			mega.transform.position = (Vector2)Ship().transform.position + new Vector2(0, 30);
+			mega.SetActive(true);
+			mega.GetComponent<MegaBullet>().CountDown();
+			if (shot == 0)
+				TestGame.RunUntil(() => !mega.activeSelf, 5);
+		}
+		Host.RunSeconds(0.5f);
+		Assert.Equal(0.135f, mega.transform.localScale.x, 3);
+	}
+
+	[Fact]
+	public void GameMusicRestartedPartWayInComesBackBeforeItRunsOut()
+	{
+		TestGame.Boot();
+		MusicController.instance.gameWhole = Host.NewClip("GameWhole", 40);
+		Begin();
+		AudioSource music = MusicController.instance.audio;
+		TestGame.Click("PauseButton");
+		Host.RunSeconds(41);
+		Assert.Equal(31, music.time, 0);
+		Host.RunSeconds(11);
+		Assert.True(music.isPlaying);
+	}
+
+	[Fact]
+	public void TheLightWeightUtilityEndsWithItsTime()
+	{
+		TestGame.Boot();
+		Save.SetUtility(Utility.lightWeight);
+		Begin();
+		PowerUpController powerUps = MenuController.instance.powerUpController;
+		TestGame.Click("UtilityButton");
+		Assert.True(powerUps.LightWeight());
+
+		Host.RunSeconds(powerUps.maxUtilityTIme + 0.5f);
+		Assert.Equal(Utility.empty, Save.GetCurrentUtility());
+		Assert.False(powerUps.LightWeight());
+	}
+
+	[Fact]
+	public void ASecondPowerUpTakenWhileTheFirstCardLoadsGetsItsOwnCardAfterIt()
+	{
+		StartRun();
+		Place("doubleshotpowerup", 0, 0);
+		Host.RunFrames(1);
+		Place("stealthpowerup", 0, 0);
+		TestGame.RunUntil(() => PowerUpNotifierContoller.instance.isNotifying(), 3);
+		Assert.Equal("MultiShot", TestGame.Text("CardTitle"));
+		Assert.Equal("that shoots multiple bullets!", TestGame.Text("CardLine2"));
+
+		DismissCard("PowerUpCard");
+		TestGame.RunUntil(() => PowerUpNotifierContoller.instance.isNotifying(), 5);
+		Assert.Equal("Stealth Mode", TestGame.Text("CardTitle"));
+		Assert.Equal("which decreases the range", TestGame.Text("CardLine2"));
+	}
 }
