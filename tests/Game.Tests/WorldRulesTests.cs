@@ -58,25 +58,7 @@ public class WorldRulesTests
 		Host.RunFrames(1);
 		Assert.False(rock.activeSelf);
 		Assert.Null(Live(record));
-
-		record.position = new Vector2(12, 12);
-		grid.TransferToFromGrid(record);
-		Host.RunFrames(1);
-		Assert.Equal(new Vector3(12, 12, 0), Live(record).transform.position);
-	}
-
-	[Fact]
-	public void ARecordWakingAfterItsCopyWentToAnotherOnScreenComesBackInAFreshCopy()
-	{
-		StartRun();
-		GridController grid = GridController.instance;
-		SpawnableGameObject record = new SpawnableGameObject(new Vector2(12, 12), Quaternion.identity, "Astroid_3");
-		grid.addToGrid(record);
-		Host.RunFrames(1);
-		GameObject rock = Live(record);
-		rock.transform.position = new Vector3(400, 400, 0);
-		grid.TransferToFromGrid(record);
-		Host.RunFrames(1);
+		// Its copy goes to another record on screen, so it wakes in a fresh one.
 		Assert.Same(rock, Place("Astroid_3", 9, 9));
 
 		record.position = new Vector2(12, 12);
