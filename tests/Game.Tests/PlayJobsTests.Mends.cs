@@ -137,4 +137,55 @@ public partial class PlayJobsTests
 		Assert.Equal("Stealth Mode", TestGame.Text("CardTitle"));
 		Assert.Equal("which decreases the range", TestGame.Text("CardLine2"));
 	}
+
+	[Fact]
+	public void ASnakePartManagerCountsTheDamageOfThePlateThatIsFirstAfterTwoAreKnockedOff()
+	{
+		StartRun();
+		FlyTo(start + new Vector2(0, 202));
+		Host.RunFrames(2);
+		GameObject snake = Assert.Single(Active("DragonSnake"));
+		DragonSnakeController controller = snake.transform.GetChild(0).GetComponent<DragonSnakeController>();
+		GameObject[] plates = controller.healthParts.ToArray();
+		// The head's pool is 12: 12 hits on plate 0 knock off plates 0 and 1, and plate 2, now
+		// first, goes at its own 12th hit.
+		Shoot(plates[0], 12);
+		Assert.False(plates[1].activeSelf);
+		Shoot(plates[2], 11);
+		Assert.True(plates[2].activeSelf);
+		Assert.False(controller.head.IsDead());
+
+		Shoot(plates[2], 1);
+		Assert.False(plates[2].activeSelf);
+		Assert.True(controller.head.IsDead());
+	}
+
+	[Fact]
+	public void AFiredBreathingPieceShotDownGoesBackToThePoolWithOneDeathEffect()
+	{
+		StartRun();
+		FlyTo(start + new Vector2(0, 502));
+		Host.RunFrames(2);
+		GameObject boss = Assert.Single(Active("BreathingGuy"));
+		FlyTo(Vector2.Lerp(Ship().transform.position, boss.transform.position, 0.6f));
+		TestGame.RunUntil(() => Active("expanded").Count > 0, 5);
+		GameObject piece = Assert.Single(Active("expanded"));
+		TestGame.RunUntil(() => Distance(piece, boss.transform.position) > 4, 2);
+		int effects = Active("Explosion").Count;
+		Shoot(piece, 3);
+		Assert.False(piece.activeSelf);
+		Assert.Equal(effects + 1, Active("Explosion").Count);
+	}
+
+	/// <summary>Puts this many of the ship's bullets on the target at once and runs the frames the hits take.</summary>
+	static void Shoot(GameObject target, int shots)
+	{
+		for (int i = 0; i < shots; i++)
+		{
+			GameObject bullet = SpawnPool.instance.Get("Bullet");
+			bullet.transform.position = target.transform.position;
+			bullet.SetActive(true);
+		}
+		Host.RunFrames(4);
+	}
 }
