@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -187,5 +191,58 @@ public partial class PlayJobsTests
 			bullet.SetActive(true);
 		}
 		Host.RunFrames(4);
+	}
+
+	[Fact]
+	public void ATwinBackingOffFromAnotherKeepsBackingOffWhenSomethingElseTouchesIt()
+	{
+		StartRun();
+		GameObject near = Place("TwinHead", 14, 0);
+		GameObject far = Place("TwinHead", 20, 0);
+		Host.RunFrames(1);
+		// The farther twin comes onto the nearer one: its heads overlap the other's and back off.
+		far.transform.position = near.transform.position + new Vector3(0.5f, 0);
+		Host.RunFrames(1);
+		TwinCollision top = far.GetComponent<TwinAI>().topCollision;
+		Assert.True(top.uncommonIntersection);
+
+		// A junk piece touches that head only, while the heads still overlap.
+		Place("JunkMoney", 15.2f, 0.6f);
+		Host.RunFrames(2);
+		Assert.True(top.uncommonIntersection, "the twin stopped backing off");
+	}
+
+	[Fact]
+	public void TurretsAndArbalestsSkipTheirShotWhileEveryEnemyBulletIsInFlight()
+	{
+		StartRun();
+		GameObject turret = Place("Turret", 0, 7);
+		turret.transform.rotation = Quaternion.AngleAxis(180, Vector3.forward);
+		Place("Arbalest", 0, -9);
+		// Every enemy bullet in flight, in a row out of the way (the pool takes back copies past 60).
+		List<GameObject> inFlight = new List<GameObject>();
+		for (GameObject bullet; (bullet = SpawnPool.instance.Get("EnemyBullet")) != null; inFlight.Add(bullet))
+		{
+			bullet.transform.position = (Vector2)Ship().transform.position + new Vector2(-55, inFlight.Count * 0.5f - 10);
+			bullet.SetActive(true);
+		}
+		StringWriter errors = new StringWriter();
+		TextWriter console = Console.Error;
+		Console.SetError(errors);
+		try
+		{
+			Host.RunFrames(5);
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+		Assert.Equal("", errors.ToString());
+		Assert.All(inFlight, bullet => Assert.True(bullet.activeSelf));
+
+		foreach (GameObject bullet in inFlight)
+			bullet.SetActive(false);
+		TestGame.RunUntil(() => Active("EnemyBullet").Any(b => Distance(b, turret.transform.position) < 2), 2);
+		Assert.Contains(Active("EnemyBullet"), b => Distance(b, turret.transform.position) < 2);
 	}
 }
