@@ -83,7 +83,7 @@ public class MainMenuController : MonoBehaviour {
 	private bool showHighscores = false;
 
 	/// <summary>
-	/// Never read or written in the code shown here.
+	/// Never read or written.
 	/// </summary>
 	private static Dictionary<string, int> bd;
 
@@ -113,7 +113,7 @@ public class MainMenuController : MonoBehaviour {
 			tutorialButton.SetActive(false);
 		}
 
-		// Counts enables but nothing shown here reads it.
+		// Counts enables but nothing reads it.
 		addCount++;
 		time = 0;
 		

@@ -76,7 +76,7 @@ public class NormalSpawnScript : MonoBehaviour
     private interface ISector
     {
         /// <summary>
-        /// Stored by every variant, but SetSector in the variants shown passes the power-up rates
+        /// Stored by every variant, but SetSector in every variant passes the power-up rates
         /// unscaled.
         /// </summary>
         void SetPowerUpFrequency(float powerUpFrequencyMultiplier);
