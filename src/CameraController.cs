@@ -65,10 +65,10 @@ public class CameraController : MonoBehaviour {
 				// The velocity is proportional to the remaining gap, so the camera slows as it
 				// closes in.
 				Vector2 newCamera = cameraPredict - (Vector2)transform.position;
-				(rigidbody2D as Rigidbody2D).velocity = newCamera * 8f;
+				rigidbody2D.velocity = newCamera * 8f;
 			}
 			else{
-				(rigidbody2D as Rigidbody2D).velocity = Vector2.zero;
+				rigidbody2D.velocity = Vector2.zero;
 			}
 			// Stays unchanged while paused or with no target, so the layers hold their last
 			// placement.
