@@ -71,13 +71,13 @@ public class JunkRadarNotification : MonoBehaviour {
     /// The active state changes only when it differs from the request, so calling this every frame
     /// does not toggle activation repeatedly.
     /// </summary>
-    public void Disable(bool disable) {
+    public void Disable(bool show) {
         if(targetInstantiated != null) {
-            if(!targetInstantiated.activeInHierarchy && disable) {
-                targetInstantiated.gameObject.SetActive(disable);
+            if(!targetInstantiated.activeInHierarchy && show) {
+                targetInstantiated.gameObject.SetActive(show);
             }
-            if(targetInstantiated.activeInHierarchy && !disable) {
-                targetInstantiated.gameObject.SetActive(disable);
+            if(targetInstantiated.activeInHierarchy && !show) {
+                targetInstantiated.gameObject.SetActive(show);
             }
         }
     }
