@@ -633,11 +633,11 @@ public class PowerUpController : MonoBehaviour
 		}
 	}
 
-	private void AttachRammer (bool AttachRammer)
+	private void AttachRammer (bool attach)
 	{
 
 
-		rammer.SetActive (AttachRammer);
+		rammer.SetActive (attach);
 	}
 
 	public void AttachWreckingBall (bool attach)
