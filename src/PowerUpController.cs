@@ -746,8 +746,7 @@ public class PowerUpController : MonoBehaviour
 
 	private float DistanceFromPlayer (GameObject junkPiece)
 	{
-		float distance = Vector3.Distance (player.transform.position, junkPiece.transform.position);
-		return distance;
+		return Vector3.Distance (player.transform.position, junkPiece.transform.position);
 	}
 
 	/// <summary>
