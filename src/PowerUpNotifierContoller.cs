@@ -41,13 +41,13 @@ public class PowerUpNotifierContoller : MonoBehaviour {
 	/// </summary>
 	public PowerUpNotifierContoller()
 	{
-		powerUpArray[0] = (IPowerUp)new PiercingBullet();
-		powerUpArray[1] = (IPowerUp)new JunkRadar();
-		powerUpArray[2] = (IPowerUp)new StealthMode();
-		powerUpArray[3] = (IPowerUp)new WreckingBall();
-		powerUpArray[4] = (IPowerUp)new Rammer();
-		powerUpArray[5] = (IPowerUp)new MultiShot();
-		powerUpArray[6] = (IPowerUp)new BeginningHint();
+		powerUpArray[0] = new PiercingBullet();
+		powerUpArray[1] = new JunkRadar();
+		powerUpArray[2] = new StealthMode();
+		powerUpArray[3] = new WreckingBall();
+		powerUpArray[4] = new Rammer();
+		powerUpArray[5] = new MultiShot();
+		powerUpArray[6] = new BeginningHint();
 	}
 	void Awake()
 	{
