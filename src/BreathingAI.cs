@@ -208,9 +208,9 @@ public class BreathingAI : MonoBehaviour
 					{
 						// Compares distances to one decimal place, e.g. 4.26 and 4.31 both round
 						// to 43, treating the boss as lined up and stopping its spin.
-						float p1Rounded = Mathf.RoundToInt(10f*(Vector2.Distance(player.transform.position,front.transform.position)+Vector2.Distance(center.transform.position,front.transform.position)));
-						float p2Rounded = Mathf.RoundToInt(10f*targetDistance);
-						if (p1Rounded == p2Rounded)
+						float roundedPathViaFront = Mathf.RoundToInt(10f*(Vector2.Distance(player.transform.position,front.transform.position)+Vector2.Distance(center.transform.position,front.transform.position)));
+						float roundedDirectDistance = Mathf.RoundToInt(10f*targetDistance);
+						if (roundedPathViaFront == roundedDirectDistance)
 						{
 							transform.rigidbody2D.angularVelocity = 0;
 						}

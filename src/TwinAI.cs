@@ -417,9 +417,9 @@ public class TwinAI : MonoBehaviour
         // Distances are rounded to tenths; rotation stops when player-to-front plus
         // front-to-center equals center-to-player, meaning the front lies on the line to the
         // player.
-        float angle = Mathf.RoundToInt((10 * (Vector2.Distance(player.transform.position, front.transform.position) + Vector2.Distance(center.transform.position, front.transform.position))));
-        float checkAngle = Mathf.RoundToInt(10 * targetDistance);
-        if (angle != checkAngle)
+        float roundedPathViaFront = Mathf.RoundToInt((10 * (Vector2.Distance(player.transform.position, front.transform.position) + Vector2.Distance(center.transform.position, front.transform.position))));
+        float roundedDirectDistance = Mathf.RoundToInt(10 * targetDistance);
+        if (roundedPathViaFront != roundedDirectDistance)
         {
             TurnAngle(travel);
         }
