@@ -173,12 +173,12 @@ public class BreathingAI : MonoBehaviour
 				// false so the boss stops rotating.
 				for(int k = 0; k < raycastObjects.Length; k++)
 				{
-					int currentNum = TotalRaycast(raycastObjects[k]);
-					if(count == currentNum)
+					int hitTotal = TotalRaycast(raycastObjects[k]);
+					if(count == hitTotal)
 					{
 						rightPath = true;
 					}
-					else if(currentNum<count)
+					else if(hitTotal<count)
 					{
 						rightPath = false;
 						k = raycastObjects.Length-1;
