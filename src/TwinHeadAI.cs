@@ -242,8 +242,7 @@ public class TwinHeadAI : MonoBehaviour {
 			time = 0f;
 		}
 		else{
-			var distanceToMove = new Vector2(defaultPosition.x,defaultPosition.y);
-			transform.localPosition = Vector2.Lerp(transform.localPosition, distanceToMove, time );
+			transform.localPosition = Vector2.Lerp(transform.localPosition, defaultPosition, time );
 		}
 	}
 	
@@ -262,14 +261,14 @@ public class TwinHeadAI : MonoBehaviour {
 			} 
 			time = 0f;
 		}else{
-			Vector2 distanceToMove;
+			Vector2 targetPosition;
 			if(head.Equals(Head.bottomHead)){
-				distanceToMove = new Vector2(defaultPosition.x,defaultPosition.y+3);
+				targetPosition = new Vector2(defaultPosition.x,defaultPosition.y+3);
 			}
 			else{
-				distanceToMove = new Vector2(defaultPosition.x,defaultPosition.y-3);
+				targetPosition = new Vector2(defaultPosition.x,defaultPosition.y-3);
 			}
-			transform.localPosition = Vector2.Lerp(transform.localPosition, distanceToMove, time );
+			transform.localPosition = Vector2.Lerp(transform.localPosition, targetPosition, time );
 		}
 	}
 	
@@ -281,7 +280,6 @@ public class TwinHeadAI : MonoBehaviour {
 			}
 			time = 0f;
 		}else{
-			Vector2 distanceToMove = new Vector2(defaultPosition.x,defaultPosition.y);
 			transform.localPosition = Vector2.Lerp(transform.localPosition, defaultPosition, time );
 		}
 	}
