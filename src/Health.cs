@@ -293,16 +293,16 @@ public class Health : MonoBehaviour {
 			megaBullet = (MegaBullet)other.GetComponent("MegaBullet");
 
 			megaBullet.Explode ();
-			var hit1 = false;
+			var alreadyDamaged = false;
 			// Each mega bullet is stored by instance id, so it damages this object once even
 			// though it explodes on every contact.
 			if(explosions.ContainsKey(other.gameObject.GetInstanceID())){
-				hit1 = true;
+				alreadyDamaged = true;
 
 			}else{
 				explosions.Add(other.gameObject.GetInstanceID(),other.gameObject);
 			}
-			if(!hit1){
+			if(!alreadyDamaged){
 				currentHP -= megaBullet.bulletDamage;
 				if(currentHP < 1){
 					if(gameObject.name.Substring(gameObject.name.Length - 4).Equals("Head") 
