@@ -219,17 +219,17 @@ public class App42FaceBook:MonoBehaviour,App42CallBack
 		string dbName = "GalacticJunk";
 		string collectionName= "savedGame";
 		
-		JSONClass testUserJson =  new JSONClass();
-		testUserJson.Add("userId",social.facebookProfile.id);
+		JSONClass saveDocument =  new JSONClass();
+		saveDocument.Add("userId",social.facebookProfile.id);
 		// Stored as Base64 and keyed by Facebook id, so each user has one document that is
 		// overwritten on save.
-		testUserJson.Add("save",Convert.ToBase64String(data));
+		saveDocument.Add("save",Convert.ToBase64String(data));
 		
-		Log("the save data: " + testUserJson.ToString());
+		Log("the save data: " + saveDocument.ToString());
 		
 		try
 		{
-			storageService.SaveOrUpdateDocumentByKeyValue(dbName, collectionName, "userId", social.facebookProfile.id, testUserJson.ToString(), new App42Save());
+			storageService.SaveOrUpdateDocumentByKeyValue(dbName, collectionName, "userId", social.facebookProfile.id, saveDocument.ToString(), new App42Save());
 		}
 		catch(Exception e)
 		{
