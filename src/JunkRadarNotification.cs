@@ -25,7 +25,7 @@ public class JunkRadarNotification : MonoBehaviour {
     void Update() {
         if(player != null) {
             if(gameController.GetComponent<PowerUpController>().GetJunkRadar()) {
-                Disable(gameController.GetComponent<PowerUpController>().JunkRadar(gameObject));
+                Show(gameController.GetComponent<PowerUpController>().JunkRadar(gameObject));
                 Vector2 direction = player.transform.position - transform.position;
                 direction.Normalize();
                 // The ray from the object toward the player hits only the MainCamera layer, and
@@ -45,7 +45,7 @@ public class JunkRadarNotification : MonoBehaviour {
                     targetInstantiated.SetActive(false);
                 }
             } else {
-                Disable(false);
+                Show(false);
             }
         }
     }
@@ -71,7 +71,7 @@ public class JunkRadarNotification : MonoBehaviour {
     /// The active state changes only when it differs from the request, so calling this every frame
     /// does not toggle activation repeatedly.
     /// </summary>
-    public void Disable(bool show) {
+    public void Show(bool show) {
         if(targetInstantiated != null) {
             if(!targetInstantiated.activeInHierarchy && show) {
                 targetInstantiated.gameObject.SetActive(show);
