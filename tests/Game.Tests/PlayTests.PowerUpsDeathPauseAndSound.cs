@@ -3,13 +3,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 25-33: power-ups, utilities, death, pause, notifications, tutorial, sound, camera, saved
-/// progress. The helpers are in PlayJobsTests.cs.
+/// Power-ups, utilities, death, pause, notifications, tutorial, sound, camera, saved progress. The
+/// helpers are in PlayTests.cs.
 /// </summary>
-public partial class PlayJobsTests
+public partial class PlayTests
 {
 	[Fact]
-	public void Job25_DoubleShotShowsItsCardThenFiresFromTheDoubleTurretWhileItsTimeRuns()
+	public void DoubleShotShowsItsCardThenFiresFromTheDoubleTurretWhileItsTimeRuns()
 	{
 		StartRun();
 		Place("doubleshotpowerup", 0.9f, 0);
@@ -31,7 +31,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job26_TheUtilityButtonSetsOffTheEquippedBombOnce()
+	public void TheUtilityButtonSetsOffTheEquippedBombOnce()
 	{
 		TestGame.Boot();
 		Save.SetUtility(Utility.bomb);
@@ -52,7 +52,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job27_HitsEmptyTheHealthBarAndAtZeroTheRunIsShownBankedAndLeftForTheMenu()
+	public void HitsEmptyTheHealthBarAndAtZeroTheRunIsShownBankedAndLeftForTheMenu()
 	{
 		StartRun();
 		GameObject bar = TestGame.Find("HealthBar");
@@ -84,7 +84,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job28_PauseHoldsPlayUntilResumeAndRetryAndQuitLeaveTheRun()
+	public void PauseHoldsPlayUntilResumeAndRetryAndQuitLeaveTheRun()
 	{
 		StartRun();
 		Ship().rigidbody2D.velocity = new Vector2(3, 0);
@@ -120,7 +120,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job29_ASightedEnemyIsRecordedAndToastedAndAnOffScreenOneGetsAnArrow()
+	public void ASightedEnemyIsRecordedAndToastedAndAnOffScreenOneGetsAnArrow()
 	{
 		StartRun();
 		Assert.False(Save.IsEnemyFound((int)Enemy.Turret));
@@ -151,7 +151,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job30_TheTutorialFromOptionsGoesStepByStepAndEndsAtTheMenuWithItsFlagOff()
+	public void TheTutorialFromOptionsGoesStepByStepAndEndsAtTheMenuWithItsFlagOff()
 	{
 		TestGame.Boot();
 		Save.SetRunTurotial(false);
@@ -191,7 +191,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job31_TheMenuLoopGivesWayToGameMusicMuffledWhilePausedAtTheSavedVolumes()
+	public void TheMenuLoopGivesWayToGameMusicMuffledWhilePausedAtTheSavedVolumes()
 	{
 		TestGame.Boot();
 		Save.SetVolume(0.5f);
@@ -224,7 +224,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job32_TheCameraLeadsTheFlyingShipAndTheBackgroundTilesKeepUnderIt()
+	public void TheCameraLeadsTheFlyingShipAndTheBackgroundTilesKeepUnderIt()
 	{
 		StartRun();
 		CameraController camera = CameraController.instance;
@@ -243,7 +243,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job33_AfterARestartTheMenusShowTheSavedProgress()
+	public void AfterARestartTheMenusShowTheSavedProgress()
 	{
 		TestGame.Boot();
 		Save.AddCurrency(340);

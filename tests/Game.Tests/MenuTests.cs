@@ -6,10 +6,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-16 of JOBS.md, one test each, played as the program joins the game: boot, click, drag,
-/// type, wait; the asserts read what the game's own objects show or what it saved.
+/// What the menus do, one test each, played as a player would: boot, click, drag, type, wait;
+/// the asserts read what the game's own objects show or what it saved.
 /// </summary>
-public class MenuJobsTests
+public class MenuTests
 {
 	static readonly string[] Panels = { "Store", "UpgradeStore", "Utilities", "Skins", "HighScore", "Leaderboard", "Achievements", "Missions", "Index", "Options" };
 
@@ -79,7 +79,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job01_BootShowsTheLoadingScreenUntilTheJingleEndsThenTheMainMenu()
+	public void BootShowsTheLoadingScreenUntilTheJingleEndsThenTheMainMenu()
 	{
 		TestGame.Start();
 		Host.RunFrames(1);
@@ -105,7 +105,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job02_EachMenuButtonOpensItsPanelAndBackStepsUp()
+	public void EachMenuButtonOpensItsPanelAndBackStepsUp()
 	{
 		TestGame.Boot();
 		Assert.Empty(OpenPanels());
@@ -121,7 +121,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job03_SoundButtonMutesAndUnmutesMusicAndEffectsAndSavesIt()
+	public void SoundButtonMutesAndUnmutesMusicAndEffectsAndSavesIt()
 	{
 		TestGame.Boot();
 		AudioSource music = MusicController.instance.GetComponent<AudioSource>();
@@ -142,7 +142,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job04_OptionsSaveVolumesHintsAndScaleScrollCreditsAndStartTheTutorial()
+	public void OptionsSaveVolumesHintsAndScaleScrollCreditsAndStartTheTutorial()
 	{
 		TestGame.Boot();
 		Open("OptionsButton");
@@ -174,7 +174,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job05_BuyingAnUpgradeLevelChargesItsCostAndAnUnaffordableOneIsGreyedAndBuysNothing()
+	public void BuyingAnUpgradeLevelChargesItsCostAndAnUnaffordableOneIsGreyedAndBuysNothing()
 	{
 		TestGame.Boot();
 		Save.AddCurrency(150);
@@ -197,7 +197,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job06_BuyingAUtilityEquipsItAndASecondBuyIsRefusedWhileItIsEquipped()
+	public void BuyingAUtilityEquipsItAndASecondBuyIsRefusedWhileItIsEquipped()
 	{
 		TestGame.Boot();
 		Save.AddCurrency(600);
@@ -214,7 +214,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job07_ThePaidSkinStaysLockedTheFreeSkinActivatesAndRestoreChangesNothing()
+	public void ThePaidSkinStaysLockedTheFreeSkinActivatesAndRestoreChangesNothing()
 	{
 		TestGame.Boot();
 		Save.SetSkinIndex(1);
@@ -239,7 +239,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job08_TheRewardedAdCardsStayHiddenAndTheFirstCardTakesTheirPlace()
+	public void TheRewardedAdCardsStayHiddenAndTheFirstCardTakesTheirPlace()
 	{
 		TestGame.Boot();
 		Open("StoreButton", "UpgradesButton");
@@ -253,7 +253,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job09_IndexPagesWrapAndShowDetailsOnlyForFoundEnemies()
+	public void IndexPagesWrapAndShowDetailsOnlyForFoundEnemies()
 	{
 		TestGame.Boot();
 		Save.EnemyFound((int)Enemy.Kamakazi);
@@ -274,7 +274,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job10_MissionsPanelShowsEachTiersCurrentMissionAndProgress()
+	public void MissionsPanelShowsEachTiersCurrentMissionAndProgress()
 	{
 		TestGame.Boot();
 		Save.AddDistance(250);
@@ -286,7 +286,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job11_MeetingAGoalInPlayShowsTheToastAndTheRunPaysItsStarsAndMovesTheTierOn()
+	public void MeetingAGoalInPlayShowsTheToastAndTheRunPaysItsStarsAndMovesTheTierOn()
 	{
 		TestGame.Boot();
 		// Earlier runs flew 995 of the 1,000 meters of the two-star mission "Navigator I".
@@ -306,7 +306,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job12_TheRunDistanceIsShownAndOnlyABetterOneIsANewBest()
+	public void TheRunDistanceIsShownAndOnlyABetterOneIsANewBest()
 	{
 		TestGame.Boot();
 		StartRun();
@@ -333,7 +333,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job13_TheTypedUserNameIsSavedInLowerCaseButNotThePlaceholder()
+	public void TheTypedUserNameIsSavedInLowerCaseButNotThePlaceholder()
 	{
 		TestGame.Boot();
 		Open("HighScoreButton");
@@ -347,7 +347,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job14_PublicBoardAsksForANameThenSubmitsTheBestAndListsTheTopRankers()
+	public void PublicBoardAsksForANameThenSubmitsTheBestAndListsTheTopRankers()
 	{
 		TestGame.Boot();
 		Save.SetHighScore(321);
@@ -367,7 +367,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job15_FriendsBoardSignsInSubmitsTheBestAndListsTheFriendsRows()
+	public void FriendsBoardSignsInSubmitsTheBestAndListsTheFriendsRows()
 	{
 		TestGame.Boot();
 		Save.SetHighScore(456);
@@ -379,7 +379,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job16_SponsorButtonsOpenTheirUrls()
+	public void SponsorButtonsOpenTheirUrls()
 	{
 		TestGame.Boot();
 		StringWriter printed = new StringWriter();

@@ -6,10 +6,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The mends made along the jobs' paths, each through its job: every test fails on the code before
-/// its mend.
+/// Faults fixed in the scripts, each shown through the play that meets it: every test fails on the
+/// code before its fix.
 /// </summary>
-public partial class PlayJobsTests
+public partial class PlayTests
 {
 	[Fact]
 	public void BoughtArmorIsWornAndSetsTheShipsHealthWhenTheRunStarts()

@@ -5,12 +5,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17-33 of JOBS.md, one test each, played as the program joins the game: boot, click, hold
-/// keys, point the mouse, wait; the asserts read what the game's own objects show or saved. Slow
+/// What a run does, one test each, played as a player would: boot, click, hold keys, point the
+/// mouse, wait; the asserts read what the game's own objects show or saved. Slow
 /// situations (far sectors, a pickup or enemy beside the ship, hits) are set up with the game's own
-/// objects, as the game would. This file: helpers and jobs 17-24; PlayJobsTests.More.cs: 25-33.
+/// objects, as the game would. This file: helpers and the run up to pickups;
+/// PlayTests.PowerUpsDeathPauseAndSound.cs: the rest.
 /// </summary>
-public partial class PlayJobsTests
+public partial class PlayTests
 {
 	static readonly Vector2 start = new Vector2(7.5f, 7.5f);
 
@@ -126,7 +127,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job17_StartFadesIntoAResetRunAndTheFirstGameHintHoldsPlay()
+	public void StartFadesIntoAResetRunAndTheFirstGameHintHoldsPlay()
 	{
 		TestGame.Boot();
 		Save.SetRunTurotial(false);
@@ -150,7 +151,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job18_FireFliesAtTheMouseAndTheRecoilPushesTheShipAwayUpToTheTopSpeed()
+	public void FireFliesAtTheMouseAndTheRecoilPushesTheShipAwayUpToTheTopSpeed()
 	{
 		StartRun();
 		Host.SetMouseWorld(start + new Vector2(-6, 0));
@@ -173,7 +174,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job19_CellsFillAroundTheShipSleepWhenLeftAndWakeAgainOnReturn()
+	public void CellsFillAroundTheShipSleepWhenLeftAndWakeAgainOnReturn()
 	{
 		StartRun();
 		Host.RunSeconds(1);
@@ -196,7 +197,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job20_NearingTheFirstRingBuildsItsWallAndCrossingItShowsSector2()
+	public void NearingTheFirstRingBuildsItsWallAndCrossingItShowsSector2()
 	{
 		StartRun();
 		FlyTo(start + new Vector2(80, 0));
@@ -211,7 +212,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job21_ShotAsteroidsAndEnemiesTakeDamageDieWithEffectsAndAreCounted()
+	public void ShotAsteroidsAndEnemiesTakeDamageDieWithEffectsAndAreCounted()
 	{
 		StartRun();
 		GameObject astroid = Place(NormalSpawnScript.instance.MedAstroids[0].name, 4, 0);
@@ -233,7 +234,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job22_EachEnemyGoesForTheShip()
+	public void EachEnemyGoesForTheShip()
 	{
 		StartRun();
 		GameObject kamakazi = Place("Kamakazi", 7, 0);
@@ -266,7 +267,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job23_TheBossComesAtItsSectorAndItsFightAndKillAreRecorded()
+	public void TheBossComesAtItsSectorAndItsFightAndKillAreRecorded()
 	{
 		StartRun();
 		FlyTo(start + new Vector2(0, 199));
@@ -294,7 +295,7 @@ public partial class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job24_TheJunkMagnetPullsMoneyInToTheHudCountAndHealthJunkRepairsTheShip()
+	public void TheJunkMagnetPullsMoneyInToTheHudCountAndHealthJunkRepairsTheShip()
 	{
 		TestGame.Boot();
 		Save.SetUtility(Utility.moneyMagnet);
