@@ -53,10 +53,10 @@ public class ArbalestAI : MonoBehaviour {
 								// and adds a unit push along its own facing, capping speed at
 								// maxSpeed.
 								if (Vector2.Distance ((Vector2)ShipController.instance.shipPosition, (Vector2)transform.position) > targetDistance) {
-										Vector2 wallForce = (Vector2)(frontOfShip.transform.position - transform.position);
-										wallForce.Normalize ();
+										Vector2 forwardForce = (Vector2)(frontOfShip.transform.position - transform.position);
+										forwardForce.Normalize ();
 										rigidbody2D.AddForceAtPosition (direction * acceleration * Time.deltaTime, (Vector2)frontOfShip.transform.position);
-										rigidbody2D.AddForceAtPosition (wallForce, (Vector2)frontOfShip.transform.position);
+										rigidbody2D.AddForceAtPosition (forwardForce, (Vector2)frontOfShip.transform.position);
 										rigidbody2D.velocity = (Vector2)Vector3.ClampMagnitude (rigidbody2D.velocity,maxSpeed);
 								} else {
 										// Otherwise force and the speed cap both scale with the
