@@ -26,8 +26,8 @@ public class UtilitiesStore : MonoBehaviour {
 	}
 	
 	private void CheckState(){
-		// A utility value of zero means nothing is equipped.
-		if ((int)GameSaveManager.instance.GetCurrentUtility() == 0) {
+		// Utility.empty means nothing is equipped.
+		if (GameSaveManager.instance.GetCurrentUtility() == Utility.empty) {
 			currentState = State.noUtility;
 		} else {
 			currentState = State.equippedUtility;
@@ -49,7 +49,7 @@ public class UtilitiesStore : MonoBehaviour {
 	private void NoUtility() {
 		SetButton(true);
 		
-		if ((int)GameSaveManager.instance.GetCurrentUtility() != 0) {
+		if (GameSaveManager.instance.GetCurrentUtility() != Utility.empty) {
 			CheckState();
 		} else if (buy.IsMouseDown() && cost <= GameSaveManager.instance.GetCurrency()) {
 			GameSaveManager.instance.ReduceCurrency(cost);
@@ -60,7 +60,7 @@ public class UtilitiesStore : MonoBehaviour {
 	private void EquippedUtility() {
 		SetButton(false);
 		
-		if ((int)GameSaveManager.instance.GetCurrentUtility() == 0 ) {
+		if (GameSaveManager.instance.GetCurrentUtility() == Utility.empty ) {
 			CheckState();
 		} 
 	}
