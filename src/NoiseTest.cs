@@ -13,11 +13,11 @@ public class NoiseTest : MonoBehaviour {
 	public float scale = 1f;
 	private Texture2D noiseTex;
 	private Color[] pix;
-	private Vector2 offset1;
+	private Vector2 offset;
 	// Use this for initialization
 	void Start () {
 		// A random offset of up to 100 units gives each run a different noise pattern.
-		offset1 = Random.insideUnitCircle*100;
+		offset = Random.insideUnitCircle*100;
 		noiseTex = new Texture2D(pixWidth,pixHeight);
 		pix = new Color[noiseTex.width*noiseTex.height];
 		renderer.material.mainTexture = noiseTex;
@@ -44,7 +44,6 @@ public class NoiseTest : MonoBehaviour {
 	}
 
 	private float getFractalNoise(float xCoord, float yCoord){
-		float total1 = Mathf.PerlinNoise (xCoord + offset1.x, yCoord + offset1.y);
-		return total1;
+		return Mathf.PerlinNoise (xCoord + offset.x, yCoord + offset.y);
 	}
 }
